@@ -170,9 +170,8 @@ internal struct common
 
 		//Game folder
 		doTrace("Step 4");
-		gameFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
-		if (gameFolder.StartsWith("file:\\"))
-			gameFolder = gameFolder.Remove(0, 6);
+		// CodeBase is a file: URI; its LocalPath is the plain folder path.
+		gameFolder = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		if (common.platform.PDA)
 			    {
 			    statusWindow.progressBar.Value = 30;
@@ -243,14 +242,12 @@ internal struct common
 	//--------------------------------------------------------------------------------------------
 	public static void mainWindowClosing()
 		{
-		// Settings are saved before Application.Exit, while the window and its state can still be
-		// read.
+		// Settings are saved while the window and its state can still be read; closing the main
+		// window then ends Application.Run.
 		if (platform.PC)
 			system.saveScreenSettings();
 
 		dictionary.update();
-
-		Application.Exit();
 		}
 	//--------------------------------------------------------------------------------------------
 	//MainWindowDeactivated - save changes to variables

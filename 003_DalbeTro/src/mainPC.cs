@@ -222,6 +222,7 @@ namespace DalbeTro
 			// 
 			// toolBar1
 			// 
+			this.toolBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.toolBar1.Name = "toolBar1";
 			// 
 			// mainWindow
@@ -509,10 +510,8 @@ namespace DalbeTro
 
             // 7) Build game input paths
             doTrace("Step 4");
-            gameFolder = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
-            // CodeBase may start with a "file:\" prefix; removing those six characters leaves a
-            // plain folder path.
-            if (gameFolder.StartsWith(@"file:\")) gameFolder = gameFolder.Remove(0, 6);
+            // CodeBase is a file: URI; its LocalPath is the plain folder path.
+            gameFolder = System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 
             if (platform.PDA) {
                 statusWindow.progressBar.Value = 30;
@@ -580,8 +579,8 @@ namespace DalbeTro
 		{
 			if (platform.PC) system.saveScreenSettings();
 
+			// Closing the main window ends Application.Run.
 			dictionary.update();
-			Application.Exit();
 		}
 
 		//------------------------------------------------------------------------------------------//

@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Starts one DalbeTro program as its users run it: bash start.sh FreeDict|Hangman|Scramble|Bobzee|Bobbage
+set -eu
+here=$(cd "$(dirname "$0")" && pwd)
+case "${1:-}" in
+  FreeDict) dir=003_DalbeTro ;; Hangman) dir=004_DalbeTro ;; Scramble) dir=005_DalbeTro ;;
+  Bobzee) dir=002_DalbeTro ;; Bobbage) dir=001_DalbeTro ;;
+  *) echo "usage: bash start.sh FreeDict|Hangman|Scramble|Bobzee|Bobbage" >&2; exit 2 ;;
+esac
+exe=$here/$dir/bin/Debug/net48/$1.exe
+[ -f "$exe" ] || dotnet build "$here/$dir/$1.csproj" >/dev/null
+source "$here/device.sh"
+exec mono "$exe"

@@ -1,0 +1,101 @@
+// Test helper shared by every test project: runs the programs' code on one UI thread, as on the
+// device, and answers the dialogs it opens (message boxes, prompts, forms) so that modal loops end.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace DalbeTro.Tests
+{
+    static class Ui
+    {
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+        static Thread thread;
+        static System.Windows.Forms.Timer timer;
+
+        /// <summary>The text of every message box that no answer was waiting for (each was OKed).</summary>
+        public static readonly List<string> messages = new List<string>();
+
+        /// <summary>Runs body on the UI thread and waits for it; what it throws is thrown here.</summary>
+        public static void run(Action body)
+        {
+            lock (work)
+                if (thread == null)
+                {
+                    thread = new Thread(loop) { IsBackground = true };
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                }
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                messages.Clear();
+                try { body(); }
+                catch (Exception e) { error = e; }
+                finally { answers.Clear(); done.Set(); }
+            });
+            if (!done.Wait(TimeSpan.FromSeconds(90)))
+                throw new TimeoutException("the UI is stuck; open: " + string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.Text + " " + message(f))));
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        static void loop()
+        {
+            timer = new System.Windows.Forms.Timer { Interval = 40 };
+            timer.Tick += tick;
+            timer.Start();
+            foreach (Action action in work.GetConsumingEnumerable()) action();
+        }
+
+        /// <summary>The next time a form that fits opens, act on it (once).</summary>
+        public static void when(Func<Form, bool> fits, Action<Form> act)
+        {
+            answers.Add(new KeyValuePair<Func<Form, bool>, Action<Form>>(fits, act));
+        }
+
+        /// <summary>The next form or message box whose caption or text holds text is closed with result.</summary>
+        public static void answer(string text, DialogResult result)
+        {
+            when(f => (f.Text + "\n" + message(f)).Contains(text), f => close(f, result));
+        }
+
+        public static void close(Form form, DialogResult result)
+        {
+            form.DialogResult = result;
+            form.Close();
+        }
+
+        /// <summary>The text of a message box (null for any other form).</summary>
+        public static string message(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text == null ? null : (string)text.GetValue(form);
+        }
+
+        static void tick(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!form.Visible || form.IsDisposed) continue;
+                int i = answers.FindIndex(a => a.Key(form));
+                if (i >= 0)
+                {
+                    Action<Form> act = answers[i].Value;
+                    answers.RemoveAt(i);
+                    act(form);
+                }
+                else if (message(form) != null)
+                {
+                    messages.Add(message(form));
+                    close(form, DialogResult.OK);
+                }
+            }
+        }
+    }
+}
