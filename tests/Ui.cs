@@ -16,7 +16,6 @@ namespace DalbeTro.Tests
         static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         static Thread thread;
-        static System.Windows.Forms.Timer timer;
 
         /// <summary>The text of every message box that no answer was waiting for (each was OKed).</summary>
         public static readonly List<string> messages = new List<string>();
@@ -47,10 +46,18 @@ namespace DalbeTro.Tests
 
         static void loop()
         {
-            timer = new System.Windows.Forms.Timer { Interval = 40 };
+            watch();
+            foreach (Action action in work.GetConsumingEnumerable()) action();
+        }
+
+        // Mono's timers do not tick while their own Tick runs, so each answer that may open a
+        // dialog in turn gets a timer of its own.
+        static System.Windows.Forms.Timer watch()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 40 };
             timer.Tick += tick;
             timer.Start();
-            foreach (Action action in work.GetConsumingEnumerable()) action();
+            return timer;
         }
 
         /// <summary>The next time a form that fits opens, act on it (once).</summary>
@@ -78,6 +85,25 @@ namespace DalbeTro.Tests
             return text == null ? null : (string)text.GetValue(form);
         }
 
+        /// <summary>Taps a control, or the picture that stands for a ttButton, at x, y (its middle by default).</summary>
+        public static void tap(object target, int x = -1, int y = -1)
+        {
+            FieldInfo drawn = target.GetType().GetField("newButton", BindingFlags.NonPublic | BindingFlags.Instance);
+            Control control = drawn != null ? (Control)drawn.GetValue(target) : (Control)target;
+            var at = new MouseEventArgs(MouseButtons.Left, 1, x < 0 ? control.Width / 2 : x, y < 0 ? control.Height / 2 : y, 0);
+            raise(control, "OnMouseDown", at);
+            raise(control, "OnMouseUp", at);
+        }
+
+        /// <summary>Raises a control's protected On... event method, as the window system does.</summary>
+        public static void raise(Control control, string method, EventArgs e)
+        {
+            MethodInfo on = null;
+            for (Type type = control.GetType(); on == null; type = type.BaseType)
+                on = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            on.Invoke(control, new object[] { e });
+        }
+
         static void tick(object sender, EventArgs e)
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
@@ -88,7 +114,7 @@ namespace DalbeTro.Tests
                 {
                     Action<Form> act = answers[i].Value;
                     answers.RemoveAt(i);
-                    act(form);
+                    using (System.Windows.Forms.Timer nested = watch()) act(form);
                 }
                 else if (message(form) != null)
                 {

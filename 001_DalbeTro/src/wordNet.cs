@@ -270,10 +270,8 @@ namespace DalbeTro
                 myWordNetForm.definitions.Items.Add("(" + definitions[i].type + ") " + definitions[i].word + " - " + definitions[i].definitions[0]);
             myWordNetForm.definitions.SelectedIndex = definitionIndex;
             currentWord = word;
-            // Synonyms are always refreshed for sense 0 here, whatever definitionIndex is. Setting
-            // SelectedIndex above may already have shown another sense through
-            // definitions_indexChanged.
-            displaySynonyms(0);
+            // Synonyms are refreshed for the selected sense.
+            displaySynonyms(definitionIndex);
             // Back is shown only while the history holds more than one word.
             backButton.visible = (wordStack.IndexOf('/') >= 0);
         }
@@ -1438,10 +1436,12 @@ namespace DalbeTro
                     return;
             }
 
-            // This writes over the shared definitions array even on failure, which leaves it empty
-            // while the old word is still shown.
-            if (lookupDefinition(word,out definitions))
+            // The shared definitions array is replaced only when the lookup succeeds, so a failed
+            // lookup leaves the word on screen and its senses in step.
+            defClass[] found;
+            if (lookupDefinition(word,out found))
             {
+                definitions = found;
                 wordStack = word + "/" + wordStack;
                 // The first saved index has no separator, so backButton_click can read a single
                 // remaining entry without a '/'.
