@@ -53,7 +53,8 @@ namespace DalbeTro
 
     public static void initializeToolBar(ToolBar toolBar)
     {
-      //do nothing.
+      // The device shows the toolbar in the bar at the bottom of the screen.
+      toolBar.Dock = DockStyle.Bottom;
     }
 
     public static int displayHeight()

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,24 +8,6 @@ namespace DalbeTro.Tests
 {
     public class FreeDictTests
     {
-        /// <summary>Starts FreeDict through its own start-up, runs job in its running window, then closes it.</summary>
-        static void inProgram(Action<mainWindow> job)
-        {
-            Ui.run(() =>
-            {
-                Exception error = null;
-                Ui.when(f => f == common.gameMainWindow, f =>
-                {
-                    try { job((mainWindow)f); }
-                    catch (Exception e) { error = e; }
-                    finally { if (!f.IsDisposed) f.Close(); }
-                });
-                common.MainRun();
-                Assert.True(common.gameMainWindow.IsDisposed);
-                if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-            });
-        }
-
         /// <summary>Runs onScreen on the definition screen that action opens, then closes that screen.</summary>
         static void definitionScreen(Action action, Action<wordNetForm> onScreen)
         {
@@ -54,7 +35,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void startsThroughMainRunAndClosesCleanly()
         {
-            inProgram(window => Assert.True(window.Visible));
+            Program.run(window => Assert.True(window.Visible));
             Assert.Empty(Ui.messages);
             Assert.True(File.Exists(Path.Combine(common.gameFolder, "FreeDict.exe")));
         }
@@ -62,7 +43,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void loadListsOnePrefixNodePerTwoLetters()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 string[] nodes = window.wordList.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
                 Assert.Equal(new[] { "di...", "fa...", "ga...", "gl...", "ha...", "le...", "ma...", "ne...",
@@ -78,7 +59,7 @@ namespace DalbeTro.Tests
             File.Move(file, file + ".away");
             try
             {
-                inProgram(window => Assert.Equal(0, window.wordList.Nodes.Count));
+                Program.run(window => Assert.Empty(window.wordList.Nodes));
                 Assert.Contains(Ui.messages, m => m.StartsWith("No word definitions file present"));
             }
             finally { File.Move(file + ".away", file); }
@@ -87,7 +68,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void expandingAPrefixMergesTheFourSections()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 TreeNode ra = prefix(window, "ra");
                 ra.Expand();
@@ -101,7 +82,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void typingTwoLettersExpandsTheirPrefix()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 window.newWord.Text = "q";
                 Assert.False(prefix(window, "qu").IsExpanded);
@@ -114,7 +95,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void lookupDefShowsTheRootSensesOfAnInflectedForm()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 window.newWord.Text = "ran";
                 definitionScreen(() => Ui.tap(game.defineButton), screen =>
@@ -140,7 +121,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void tappingAWordInTheListLooksItUp()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 TreeNode wo = prefix(window, "wo");
                 wo.Expand();
@@ -153,7 +134,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void theDefinitionScreenPicksSensesGoesToSynonymsAndComesBack()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 window.newWord.Text = "run";
                 definitionScreen(() => Ui.tap(game.defineButton), screen =>
@@ -185,7 +166,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void aWordEnteredThatIsNotFoundLeavesTheScreenAsItWas()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 window.newWord.Text = "game";
                 definitionScreen(() => Ui.tap(game.defineButton), screen =>
@@ -202,7 +183,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void exitButtonEndsTheProgram()
         {
-            inProgram(window =>
+            Program.run(window =>
             {
                 Ui.tap(game.exitButton);
                 Assert.True(window.IsDisposed);

@@ -919,7 +919,7 @@ namespace DalbeTro
 
                     // In one-word mode the first finished word ends the game; gameOver saves the
                     // result itself.
-                    if (options.gameType == options.gameTypes.oneWord)
+                    if (options.gameType == options.gameTypes.standardGame)
                     {
                         gameOver();
                         return;
@@ -1262,7 +1262,7 @@ namespace DalbeTro
 
         private static void startNewWord()
         {
-            if ((int)options.gameType == (int)options.gameTypes.oneWord)
+            if ((int)options.gameType == (int)options.gameTypes.standardGame)
             {
                 common.gameMainWindow.wordNumber.Visible = false;
                 common.gameMainWindow.wordNumberLabel.Visible = false;

@@ -193,7 +193,10 @@ struct system
 	}
 
 	public static void initializeToolBar (ToolBar toolBar)
-	{}
+	{
+		// The device shows the toolbar in the bar at the bottom of the screen.
+		toolBar.Dock = DockStyle.Bottom;
+	}
 
 	public static int displayHeight ()
 	{

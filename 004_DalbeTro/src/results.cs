@@ -155,7 +155,7 @@ internal struct results
       highScoresButton.visible = true;
       return;
       }
-    if( options.gameMode != options.gameModes.normal )
+    if( options.gameMode != options.gameModes.singlePlayer )
       return;
     widths = new int[1];
     results.stats = new statistics( options.version, options.values(), 50, widths.GetUpperBound(0) + 1, 5 );

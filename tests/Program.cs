@@ -1,0 +1,51 @@
+// Test helper shared by every game's tests: starts the program under test through its own
+// start-up (common.MainRun), runs a job in its running main window, then closes it.
+using System;
+using System.Diagnostics;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DalbeTro.Tests
+{
+    static class Program
+    {
+        public static void run(Action<mainWindow> job)
+        {
+            Ui.run(() =>
+            {
+                Exception error = null;
+                Ui.when(f => f == common.gameMainWindow, f =>
+                {
+                    try { job((mainWindow)f); }
+                    catch (Exception e) { error = e; }
+                    finally { if (!f.IsDisposed) f.Close(); }
+                });
+                common.MainRun();
+                Assert.True(common.gameMainWindow.IsDisposed);
+                if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            });
+        }
+
+        public enum tool { start, pause, end, options, dictionary, network, help, exit }
+
+        /// <summary>Taps the toolbar button that shows a tool's image.</summary>
+        public static void toolbar(tool which)
+        {
+            foreach (ToolBarButton button in common.toolBar.Buttons)
+                if (button.ImageIndex == (int)which)
+                    Ui.raise(common.toolBar, "OnButtonClick", new ToolBarButtonClickEventArgs(button));
+        }
+
+        /// <summary>Lets the program run (its clock, its timers, its painting) for a while.</summary>
+        public static void wait(int milliseconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+    }
+}
