@@ -14,6 +14,6 @@ if [ -z "${DISPLAY:-}" ]; then
     matchbox-window-manager -use_titlebar yes >/dev/null 2>&1 &
   fi
 fi
-export MONO_HELP_VIEWER=${MONO_HELP_VIEWER:-$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)/stubs/helpViewer/helpViewer.sh}
+export MONO_HELP_VIEWER=${MONO_HELP_VIEWER:-$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)/stubs/helpViewer/bin/Debug/net48/helpViewer.exe}
 # The owner name is a setting of the device (Settings > Owner Information), not a registration.
 csharp -e 'Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"ControlPanel\Owner").SetValue("Owner", "Pocket PC Owner");' >/dev/null

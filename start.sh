@@ -8,6 +8,10 @@ case "${1:-}" in
   *) echo "usage: bash start.sh FreeDict|Hangman|Scramble|Bobzee|Bobbage" >&2; exit 2 ;;
 esac
 exe=$here/$dir/bin/Debug/net48/$1.exe
-[ -f "$exe" ] || dotnet build "$here/$dir/$1.csproj" >/dev/null
+for project in "$here/$dir/$1.csproj" "$here/stubs/helpViewer/helpViewer.csproj"; do
+  dotnet build "$project" -nologo -v quiet >/dev/null || { echo "build failed: $project" >&2; exit 1; }
+done
 source "$here/device.sh"
+# The games name their help pages relative to the folder they run in: the game's own.
+cd "$(dirname "$exe")"
 exec mono "$exe"

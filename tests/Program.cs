@@ -2,6 +2,7 @@
 // start-up (common.MainRun), runs a job in its running main window, then closes it.
 using System;
 using System.Diagnostics;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
@@ -23,6 +24,10 @@ namespace DalbeTro.Tests
                 });
                 common.MainRun();
                 Assert.True(common.gameMainWindow.IsDisposed);
+                // The process would end here: its window's timers stop with it.
+                foreach (FieldInfo field in typeof(mainWindow).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (field.FieldType == typeof(Timer) && field.GetValue(common.gameMainWindow) != null)
+                        ((Timer)field.GetValue(common.gameMainWindow)).Stop();
                 if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
             });
         }

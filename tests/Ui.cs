@@ -95,6 +95,12 @@ namespace DalbeTro.Tests
             raise(control, "OnMouseUp", at);
         }
 
+        /// <summary>A static field of the program's, private or not.</summary>
+        public static object get(Type type, string field)
+        {
+            return type.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(null);
+        }
+
         /// <summary>Raises a control's protected On... event method, as the window system does.</summary>
         public static void raise(Control control, string method, EventArgs e)
         {

@@ -516,11 +516,11 @@ namespace DalbeTro
                               {
                                       common.setRegValue(common.dalbeTroRegistry,"BackColor",backName);
                                       common.setRegValue(common.dalbeTroRegistry,"ForeColor",foreName);
-                                      common.setRegValue(common.dalbeTroRegistry,"buttonBackColor",buttonBackName);
-                                      common.setRegValue(common.dalbeTroRegistry,"buttonForeColor",buttonForeName);
-                                      common.setRegValue(common.dalbeTroRegistry,"buttonOutlineColor",buttonOutlineName);
-                                      common.setRegValue(common.dalbeTroRegistry,"dieBackColor",dieBackName);
-                                      common.setRegValue(common.dalbeTroRegistry,"dieForeColor",dieForeName);
+                                      common.setRegValue(common.dalbeTroRegistry,"ButtonBackColor",buttonBackName);
+                                      common.setRegValue(common.dalbeTroRegistry,"ButtonForeColor",buttonForeName);
+                                      common.setRegValue(common.dalbeTroRegistry,"ButtonOutlineColor",buttonOutlineName);
+                                      common.setRegValue(common.dalbeTroRegistry,"DieBackColor",dieBackName);
+                                      common.setRegValue(common.dalbeTroRegistry,"DieForeColor",dieForeName);
                               }
                               // The new colours are set before these calls, so the screens read
                               // the updated static fields.

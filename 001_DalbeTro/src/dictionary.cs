@@ -1615,9 +1615,11 @@ namespace DalbeTro
 			{
 				myDictionaryEditor.wordCount.Text = numberOfWords.ToString() + " words";
 				updateWordList(false, myDictionaryEditor.newWord.Text);
-				myDictionaryEditor.statusWord.Text = "'" + myDictionaryEditor.newWord.Text + "'";
-				myDictionaryEditor.statusAction.Text = "removed";
+				// The text box is cleared first: its TextChanged clears the status.
+				string removedWord = myDictionaryEditor.newWord.Text;
 				myDictionaryEditor.newWord.Text = "";
+				myDictionaryEditor.statusWord.Text = "'" + removedWord + "'";
+				myDictionaryEditor.statusAction.Text = "removed";
 			}
 			else
 			{

@@ -61,7 +61,7 @@ namespace DalbeTro
 			DialogResult result;
 			result = MessageBox.Show("Reset all statistics? (Yes)\n"
 												+ "Reset just for these options? (No)\n"
-												+ "Or cancel reset? (Cancel)", "Bobble",
+												+ "Or cancel reset? (Cancel)", common.gameName,
 			             	  		   MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question,
 			             	  		   MessageBoxDefaultButton.Button2);
 					

@@ -65,7 +65,7 @@ namespace DalbeTro
     {
       // Button2 makes No, the narrower reset, the default choice. Cancel leaves every statistic
       // untouched.
-      DialogResult result = MessageBox.Show("Reset all statistics? (Yes)\nReset just for these options? (No)\nOr cancel reset? (Cancel)", "Bobble", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+      DialogResult result = MessageBox.Show("Reset all statistics? (Yes)\nReset just for these options? (No)\nOr cancel reset? (Cancel)", common.gameName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
 
       if (result == DialogResult.Yes)
       {

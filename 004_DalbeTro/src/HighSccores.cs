@@ -48,7 +48,7 @@ internal struct highScores
         {
         // Yes clears every statistic, No clears only the set for the current options and saves
         // that change, and Cancel does nothing. The form closes after either reset.
-        DialogResult answer = MessageBox.Show("Reset all statistics? (Yes)\nReset just for these options? (No)\nOr cancel reset? (Cancel)", "Bobble", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+        DialogResult answer = MessageBox.Show("Reset all statistics? (Yes)\nReset just for these options? (No)\nOr cancel reset? (Cancel)", common.gameName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
         if (answer == DialogResult.Yes)
             {
             results.stats.clearAll();

@@ -186,7 +186,7 @@ public struct options
         myOptionsForm.difficultyCombo.SelectedItem = "Hardest";
         myOptionsForm.scoringCombo.SelectedItem = "Words";
         myOptionsForm.inputStyleCombo.SelectedItem = "Keyboard";
-        myOptionsForm.dictionaryCombo.SelectedItem = "Standard";
+        myOptionsForm.dictionaryCombo.SelectedItem = "Standard7";
         myOptionsForm.soundsOption.Checked = true;
         myOptionsForm.showAnimationOption.Checked = true;
         }

@@ -1252,9 +1252,9 @@ namespace DalbeTro
 
             setupNewGame();
 
-            // Past the trial game limit a word is set up but the game is not started.
-            if (registration.trialVersion &&
-                registration.trialVersionGameCount > 2)
+            // Each trial game is counted; past the limit a word is set up but the game is not
+            // started.
+            if (!registration.checkTrialVersion())
                 return;
             
             startGame();

@@ -93,6 +93,7 @@ namespace DalbeTro
 			this.gameTypeCombo.Name = "gameTypeCombo";
 			this.gameTypeCombo.Size = new System.Drawing.Size(120, 22);
 			this.gameTypeCombo.TabIndex =  21;
+			this.gameTypeCombo.SelectedIndexChanged += new System.EventHandler(gameTypeChanged);
 			// 
 			// gameModeCombo
 			// 
@@ -305,6 +306,10 @@ namespace DalbeTro
 			// Closing the form by any route, not only a button, runs the OK handling, so settings
 			// are applied whenever the dialog is dismissed.
 			options.okClick(sender);
+		}
+		private void gameTypeChanged(object sender, EventArgs e)
+		{
+			options.gameTypeChanged();
 		}
 		private void activated(object sender, EventArgs e)
 		{

@@ -200,7 +200,7 @@ namespace DalbeTro
             myOptionsForm.minWordSizeCombo.SelectedItem = (4).ToString();
             myOptionsForm.maxWordSizeCombo.SelectedItem = (7).ToString();
             myOptionsForm.wordsCombo.SelectedItem = (4).ToString();
-            myOptionsForm.dictionaryCombo.SelectedItem = "Standard";
+            myOptionsForm.dictionaryCombo.SelectedItem = "Standard7";
             myOptionsForm.lockLettersOption.Checked = true;
             myOptionsForm.differentEndingsOption.Checked = true;
             myOptionsForm.soundsOption.Checked = true;
