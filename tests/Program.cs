@@ -2,6 +2,7 @@
 // start-up (common.MainRun), runs a job in its running main window, then closes it.
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
@@ -11,12 +12,13 @@ namespace DalbeTro.Tests
 {
     static class Program
     {
-        public static void run(Action<mainWindow> job)
+        public static void run(Action<mainWindow> job, Action setup = null)
         {
             Ui.run(() =>
             {
                 Exception error = null;
-                Ui.when(f => f == common.gameMainWindow, f =>
+                if (setup != null) setup();
+                Ui.when(f => f == common.gameMainWindow && !common.loading, f =>
                 {
                     try { job((mainWindow)f); }
                     catch (Exception e) { error = e; }
@@ -25,9 +27,10 @@ namespace DalbeTro.Tests
                 common.MainRun();
                 Assert.True(common.gameMainWindow.IsDisposed);
                 // The process would end here: its window's timers stop with it.
-                foreach (FieldInfo field in typeof(mainWindow).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (field.FieldType == typeof(Timer) && field.GetValue(common.gameMainWindow) != null)
-                        ((Timer)field.GetValue(common.gameMainWindow)).Stop();
+                foreach (FieldInfo field in typeof(mainWindow).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                        .Concat(typeof(game).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+                    if (field.FieldType == typeof(Timer) && field.GetValue(field.IsStatic ? null : common.gameMainWindow) != null)
+                        ((Timer)field.GetValue(field.IsStatic ? null : common.gameMainWindow)).Stop();
                 if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
             });
         }

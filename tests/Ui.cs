@@ -40,7 +40,7 @@ namespace DalbeTro.Tests
                 finally { answers.Clear(); done.Set(); }
             });
             if (!done.Wait(TimeSpan.FromSeconds(90)))
-                throw new TimeoutException("the UI is stuck; open: " + string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.Text + " " + message(f))));
+                throw new TimeoutException("the UI is stuck; open: " + string.Join(" | ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().FullName + " " + f.Visible + " " + message(f))));
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
@@ -99,6 +99,12 @@ namespace DalbeTro.Tests
         public static object get(Type type, string field)
         {
             return type.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(null);
+        }
+
+        /// <summary>Clicks a plain button, as a tap on it does.</summary>
+        public static void click(this Button button)
+        {
+            raise(button, "OnClick", EventArgs.Empty);
         }
 
         /// <summary>Raises a control's protected On... event method, as the window system does.</summary>

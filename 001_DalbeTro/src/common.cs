@@ -468,12 +468,12 @@ internal struct common
 		/// <summary>
 		/// The enum values index soundFiles, so both must stay in the same order.
 		/// </summary>
-		milestone, victory, startGame, letterClick }
+		milestone, victory, startGame, letterClick, usedButton, largeResult, wordFinished, wordFinishedBig }
 	//--------------------------------------------------------------------------------------------
 	private static string[] soundFiles = new string[]
 		{"clockTick.wav", "timeExpired.wav", "goodResult.wav",
 		"badResult.wav", "milestone.wav", "victory.wav", "startGame.wav",
-		"letterClick.wav"
+		"letterClick.wav", "usedButton.wav", "largeResult.wav", "wordFinished.wav", "wordFinishedBig.wav"
 		};
 	/// <summary>
 	/// The sound is a .wav of that name in the game folder.

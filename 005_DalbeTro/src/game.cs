@@ -145,9 +145,9 @@ namespace DalbeTro
                 // Replays the hint cooldown as the clock would have run it: the seconds elapsed
                 // since the previous event are subtracted, and the result is clamped to 0..5. With
                 // a countdown of 5, secondsLeft 120 and an event at 117, the countdown becomes 2
-                // and the hint button stays hidden.
+                // and the hint button stays hidden, as in live play, until it reaches 0.
                 buyLetterCountdown = Math.Min(Math.Max(0, buyLetterCountdown - (secondsLeft - eventSecondsLeft)), 5);
-                buyLetterButton.visible = (buyLetterCountdown > 0);
+                buyLetterButton.visible = (buyLetterCountdown <= 0);
                 secondsLeft = eventSecondsLeft;
                 line = line.Substring(7);
                 common.gameMainWindow.timeLeft.Text = common.timeString(secondsLeft);
@@ -1237,7 +1237,8 @@ namespace DalbeTro
             }
             if (registration.trialVersion)
             {
-                if (registration.trialVersionGameCount <= 2)
+                // Each trial game is counted; past the limit the game is not started.
+                if (registration.checkTrialVersion())
                 {
                     startGame();
                 }

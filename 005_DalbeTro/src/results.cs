@@ -302,7 +302,7 @@
                     highScoresButton.text = "High Scores";
                     highScoresButton.visible = true;
                     }
-                else if (options.gameMode == options.specialGameMode.normal)
+                else if (options.gameMode == options.gameModes.singlePlayer)
                     {
                     newScore = new int[1];
                     stats = new statistics(options.version,options.values(),50,newScore.GetUpperBound(0) + 1,5);

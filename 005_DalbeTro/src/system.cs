@@ -37,6 +37,15 @@ namespace DalbeTro
             return ownerName;
         }
 
+        /// <summary>
+        /// Records an event of the program's (an id, -1 for none, and where it happened) in the
+        /// debug trace.
+        /// </summary>
+        public static void registerEvent(int eventId, string description)
+        {
+            System.Diagnostics.Debug.WriteLine(eventId + " " + description);
+        }
+
         public static void initializeToolBar(ToolBar toolBar)
         {
             // The device shows the toolbar in the bar at the bottom of the screen.
