@@ -16,6 +16,7 @@ namespace DalbeTro.Tests
         static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         static readonly List<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new List<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         static Thread thread;
+        static readonly HashSet<Form> seen = new HashSet<Form>();
 
         /// <summary>The text of every message box that no answer was waiting for (each was OKed).</summary>
         public static readonly List<string> messages = new List<string>();
@@ -29,6 +30,15 @@ namespace DalbeTro.Tests
                     thread = new Thread(loop) { IsBackground = true };
                     thread.SetApartmentState(ApartmentState.STA);
                     thread.Start();
+                    // Forms shown with ShowDialog stay undisposed after they close; left to their
+                    // finalizers at exit, they would lay out with fonts already gone. So the UI
+                    // thread disposes them and ends before the runner's process does.
+                    AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+                    {
+                        work.Add(() => { foreach (Form form in seen) if (!form.IsDisposed) form.Dispose(); });
+                        work.CompleteAdding();
+                        thread.Join(5000);
+                    };
                 }
             Exception error = null;
             var done = new ManualResetEventSlim();
@@ -120,6 +130,7 @@ namespace DalbeTro.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
+                seen.Add(form);
                 if (!form.Visible || form.IsDisposed) continue;
                 int i = answers.FindIndex(a => a.Key(form));
                 if (i >= 0)

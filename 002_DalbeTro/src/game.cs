@@ -348,7 +348,7 @@ namespace DalbeTro
             autoSave.delete();
             // Only stand-alone games are logged. Host and client games are never saved, after any
             // old file has been deleted.
-            if (options.gameMode != options.gameModes.standAlone) {
+            if (options.gameMode == options.gameModes.host || options.gameMode == options.gameModes.client) {
                 return false;
             }
             autoSave.openWrite();
@@ -1341,8 +1341,10 @@ namespace DalbeTro
                             p.letters[unusedRow, row_it].value = p.letters[newRow, newCol].value;
                             p.letters[unusedRow, row_it].dieIndex = p.letters[newRow, newCol].dieIndex;
                             p.letters[newRow, newCol].value = ' ';
-                            // The letter always returns to the top row, row 0.
+                            // The letter always returns to the top row, row 0; the word it left is
+                            // checked again.
                             animationDo(newRow, newCol, 0, row_it, p.letters[0, row_it].value);
+                            checkLetters();
                             break;
                         }
                     }
@@ -1842,8 +1844,8 @@ namespace DalbeTro
                 noStats = true;
             }
 
-            // Trial versions stop here after more than two games, before the game starts.
-            if (registration.trialVersion && registration.trialVersionGameCount > 2) {
+            // Each trial game is counted; past two the game does not start.
+            if (!registration.checkTrialVersion()) {
                 // if trial version, quit if need to register
                 return;
             }
@@ -1852,8 +1854,9 @@ namespace DalbeTro
 
         private static void startRound()
         {
-            // Each round starts with a cleared board and a fresh first roll.
+            // Each round starts with a cleared board, nothing selected and a fresh first roll.
             currentRoll = 0;
+            selectedLettersRow = -1;
             clearLetters(p.letters);
             getLetters();
             displayLetters(false);

@@ -192,7 +192,7 @@ namespace DalbeTro
                 return;
             }
             // Non-regular modes leave stats unset and the button as it was.
-            if (options.gameMode != OptionsGameModeType.regular)
+            if (options.gameMode != options.gameModes.singlePlayer)
             {
                 // only store stats for regular games
                 return;
