@@ -75,7 +75,14 @@ private enum directions{
 H,V
 }
 
+// Ends the running game when the options change under it (options.okClick has already stopped the
+// clock and cleared gameRunning): its autosave is dropped and the time shows Game Over.
 public static void abort(){
+autoSave.closeWrite();
+autoSave.delete();
+common.gameMainWindow.timeLeft.ForeColor = colors.fore;
+common.gameMainWindow.timeLeft.Text = "Game Over";
+setDisplayVisibility(true);
 }
 
 private static void animationDo(int fromX, int fromY, int toX, int toY, char letter){
@@ -1869,7 +1876,8 @@ currentPlayer = 0;
 break;
 }
 setupNewGame();
-if ((!registration.trialVersion) || (registration.trialVersionGameCount <= 2)){
+// Each trial game is counted; past two the game does not start.
+if (registration.checkTrialVersion()){
 startGame();
 }
 }

@@ -171,7 +171,7 @@ namespace DalbeTro
             }
             // Only Normal mode games are recorded. Other modes leave stats and the high scores
             // button untouched.
-            if (options.gameMode != options.gameModeNum.Normal)
+            if (options.gameMode != options.gameModes.singlePlayer)
             {
                 return;
             }
@@ -584,6 +584,8 @@ namespace DalbeTro
             if (myResultsForm == null)
             {
                 myResultsForm = new resultsForm();
+                // The form's Lookup Def has no part in Bobbage's results.
+                myResultsForm.defineButton.Visible = false;
                 myResultsForm.BackColor = common.gameMainWindow.BackColor;
                 colors.setFormForeColor(myResultsForm, common.gameMainWindow.ForeColor);
                 newGameButton = new ttButton(myResultsForm.newGameButton);

@@ -26,6 +26,7 @@ namespace DalbeTro
         public System.Windows.Forms.Button okButton;
         public System.Windows.Forms.ComboBox playerCombo;
         public System.Windows.Forms.Label wordScore;
+        public System.Windows.Forms.Label boardScore;
         public System.Windows.Forms.Panel gameBoard;
         public System.Windows.Forms.Button defineButton;
         public System.Windows.Forms.Button replayButton;
@@ -54,6 +55,7 @@ namespace DalbeTro
 			this.okButton = new System.Windows.Forms.Button();
 			this.playerCombo = new System.Windows.Forms.ComboBox();
 			this.wordScore = new System.Windows.Forms.Label();
+			this.boardScore = new System.Windows.Forms.Label();
 			this.gameBoard = new System.Windows.Forms.Panel();
 			this.defineButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -67,6 +69,10 @@ namespace DalbeTro
 			this.wordScore.Name = "wordScore";
 			this.wordScore.Size = new System.Drawing.Size(240, 16);
 			this.wordScore.Text = "Word Score";
+			this.boardScore.Font = new System.Drawing.Font("Tahoma", (System.Single)(9.75), System.Drawing.FontStyle.Bold);
+			this.boardScore.Location = new System.Drawing.Point(20, 204);
+			this.boardScore.Name = "boardScore";
+			this.boardScore.Size = new System.Drawing.Size(196, 18);
 			this.letterScore.Font = new System.Drawing.Font("Tahoma", (System.Single)(9.75), System.Drawing.FontStyle.Bold);
 			this.letterScore.Location = new System.Drawing.Point(20, 238);
 			this.letterScore.Name = "letterScore";
@@ -129,9 +135,10 @@ namespace DalbeTro
 			this.Controls.Add(this.newGameButton);
 			this.Controls.Add(this.letterScore);
 			this.Controls.Add(this.wordScore);
+			this.Controls.Add(this.boardScore);
 			this.Controls.Add(this.score);
 			this.Name = "resultsForm";
-			this.Text = "Hangman Results";
+			this.Text = common.gameName + " Results";
 			this.Activated += new System.EventHandler(this.activated);
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.resultsFormClosing);
 			this.Resize += new System.EventHandler(this.resized);
