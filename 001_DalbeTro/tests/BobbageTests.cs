@@ -1,0 +1,211 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace DalbeTro.Tests
+{
+    public class BobbageTests
+    {
+        public BobbageTests()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DalbeTro", false);
+            // what a new process starts with
+            common.gameRunning = false;
+            registration.trialVersionGameCount = 0;
+        }
+
+        /// <summary>Starts Bobbage as a trial copy: the registration screen is answered with Trial.</summary>
+        static void run(Action<mainWindow> job)
+        {
+            Program.run(job, () => Ui.when(f => f is registrationForm, f => ((registrationForm)f).trialButton.click()));
+        }
+
+        static char[,] board { get { return (char[,])Ui.get(typeof(game), "gameBoard"); } }
+        static int size { get { return (int)Ui.get(typeof(game), "boardSize"); } }
+        static int diceRow { get { return (int)Ui.get(typeof(game), "diceRow"); } }
+
+        /// <summary>Taps square x, y of the board.</summary>
+        static void tap(mainWindow window, int x, int y)
+        {
+            int grid = (int)Ui.get(typeof(game), "gridSpacing");
+            Ui.tap(window.gameBoard, x * grid + grid / 2, y * grid + grid / 2);
+        }
+
+        static string tray()
+        {
+            string letters = "";
+            for (int y = diceRow - 1; y < size; y++)
+                for (int x = 0; x < size; x++)
+                    if (board[x, y] != ' ') letters += board[x, y];
+            return letters;
+        }
+
+        [Fact]
+        public void startUpRegistersOrGoesOnAsATrial()
+        {
+            Program.run(window => Assert.True(registration.trialVersion), () => Ui.when(f => f is registrationForm, f =>
+            {
+                var form = (registrationForm)f;
+                form.regCode.Text = "999";
+                form.registerButton.click();
+                form.trialButton.click();
+            }));
+            Assert.Contains("Registration code did not validate.  Please re-enter the code.", Ui.messages);
+            Assert.Contains(Ui.messages, m => m.StartsWith("Trial mode activated."));
+        }
+
+        [Fact]
+        public void aNewGameRollsLettersWithinTheLimitsOntoTheTrayAndTheClockCounts()
+        {
+            run(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                Assert.True(common.gameRunning);
+                string letters = tray();
+                Assert.Equal(options.numberOfLetters, letters.Length);
+                Assert.InRange(letters.Count(c => "?EAEIOUY".IndexOf(c) >= 0), options.minVowelsLimit, options.maxVowelsLimit);
+                Assert.InRange(letters.Sum(c => dice.letterScore(c)), options.minLetterValuesLimit, options.maxLetterValuesLimit);
+                Assert.True(letters.Count(c => c == '?') <= 1 && letters.Count(c => c == '#') <= 1);
+                int before = game.secondsLeft;
+                Program.wait(2300);
+                Assert.InRange(game.secondsLeft, before - 3, before - 1);
+            });
+        }
+
+        [Fact]
+        public void diceMoveFromTheTrayOntoTheBoardAndBack()
+        {
+            run(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                int trayRow = diceRow - 1;
+                int x = Enumerable.Range(0, size).First(i => board[i, trayRow] != ' ');
+                char die = board[x, trayRow];
+                tap(window, x, trayRow);
+                tap(window, 4, 3);
+                Assert.Equal(die, board[4, 3]);
+                Assert.Equal(' ', board[x, trayRow]);
+                tap(window, 4, 3);
+                tap(window, 4, 3);
+                Assert.Equal(' ', board[4, 3]);
+                Assert.Equal(options.numberOfLetters, tray().Length);
+            });
+        }
+
+        [Fact]
+        public void checkSaysWhatIsWrongAndAPickedGroupIsScored()
+        {
+            run(window =>
+            {
+                options.gameType = options.gameTypes.gameOver;
+                Program.toolbar(Program.tool.start);
+                int trayRow = diceRow - 1;
+                int[] dice = Enumerable.Range(0, size).Where(i => board[i, trayRow] != ' ').Take(2).ToArray();
+                tap(window, dice[0], trayRow);
+                tap(window, 2, 2);
+                tap(window, dice[1], trayRow);
+                tap(window, 6, 5);
+                Ui.tap(Ui.get(typeof(game), "checkButton"));
+                Assert.Contains("Your game board is invalid.  All letters must be connected.", Ui.messages);
+                Assert.True(common.gameRunning);
+                // tapping a group keeps it, and the one board of the game is scored
+                bool results = false;
+                Ui.when(f => f is resultsForm, f => { results = true; f.Close(); });
+                tap(window, 2, 2);
+                Assert.True(results);
+                Assert.False(common.gameRunning);
+                Assert.Equal(1, game.player[0].numBoards);
+                Assert.Equal(' ', board[6, 5]);
+            });
+        }
+
+        [Fact]
+        public void doneScoresTheBoardAndDealsTheNext()
+        {
+            run(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                Ui.tap(Ui.get(typeof(game), "doneButton"));
+                Assert.Equal(1, game.player[0].numBoards);
+                Assert.True(common.gameRunning);
+                Assert.Equal(options.numberOfLetters, tray().Length);
+            });
+        }
+
+        [Fact]
+        public void newBoardRecordsTheSkippedBoard()
+        {
+            run(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                string first = tray();
+                Ui.tap(Ui.get(typeof(game), "newBoardButton"));
+                Assert.Equal(1, game.player[0].numBoards);
+                Assert.Equal(0, game.player[0].boards[0].boardScore);
+                Assert.True(common.gameRunning);
+            });
+        }
+
+        [Fact]
+        public void optionsAreKeptForTheNextStartAndATypedBoardIsPlayed()
+        {
+            run(window =>
+            {
+                Ui.when(f => f is optionsForm, f =>
+                {
+                    var form = (optionsForm)f;
+                    Ui.tap(Ui.get(typeof(options), "defaultButton"));
+                    Assert.Equal("Standard7", form.dictionaryCombo.SelectedItem);
+                    form.numberOfLettersCombo.SelectedItem = "20";
+                    form.enterBoardOption.Checked = true;
+                    f.Close();
+                });
+                Program.toolbar(Program.tool.options);
+                Assert.Equal(20, options.numberOfLetters);
+                Ui.when(f => f is textPromptForm, f => { ((textPromptForm)f).textBox.Text = "catdog?"; f.Close(); });
+                Program.toolbar(Program.tool.start);
+                Assert.Equal(12, size);
+                Assert.Equal("?ACDGOT", new string(tray().OrderBy(c => c).ToArray()));
+                Assert.False(options.enterBoard);
+            });
+            run(window => Assert.Equal(20, options.numberOfLetters));
+        }
+
+        [Fact]
+        public void changingOptionsDuringAGameAsksAndEndsIt()
+        {
+            run(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                Ui.when(f => f is optionsForm, f =>
+                {
+                    ((optionsForm)f).gameTypeCombo.SelectedIndex = (int)options.gameTypes.franticGame;
+                    Ui.answer("abort the current game", DialogResult.Yes);
+                    f.Close();
+                });
+                Program.toolbar(Program.tool.options);
+                Assert.False(common.gameRunning);
+                Assert.Equal("Game Over", window.timeLeft.Text);
+                Assert.Equal(options.gameTypes.franticGame, options.gameType);
+            });
+        }
+
+        [Fact]
+        public void theTrialEndsAfterTwoGames()
+        {
+            run(window =>
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    Ui.answer("abort", DialogResult.Yes);
+                    Program.toolbar(Program.tool.start);
+                }
+                Assert.False(common.gameRunning);
+            });
+            Assert.Contains(Ui.messages, m => m.StartsWith("The trial version of Bobbage is limited to only 2 games."));
+        }
+    }
+}
