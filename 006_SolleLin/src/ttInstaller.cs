@@ -50,7 +50,9 @@ namespace SolleLin
 			// Bobble.exe beside the installer marks the game bundle; without it the run is treated
 			// as a word-list bundle. This test must agree with the one in launchWMInstall and with
 			// the choice of CAB builder.
-			ASDir = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),"Microsoft ActiveSync"),File.Exists("Bobble.exe") ? "DalbeTro Software" : "DalbeTro Dictionaries");
+			// The full path: the sync folder is named the same from the temp folder (deleteFile) and
+			// from the application manager's working folder, also where ProgramFiles is empty.
+			ASDir = Path.GetFullPath(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),"Microsoft ActiveSync"),File.Exists("Bobble.exe") ? "DalbeTro Software" : "DalbeTro Dictionaries"));
 
 			if (!Directory.Exists(localAppDirectory))
 			{
@@ -386,7 +388,7 @@ namespace SolleLin
 			Microsoft.Win32.RegistryKey aRegKey;
 			
 			// Must match ASDir, because the INI was moved there.
-			string targetDir = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),"Microsoft ActiveSync"),File.Exists("Bobble.exe") ? "DalbeTro Software" : "DalbeTro Dictionaries");
+			string targetDir = Path.GetFullPath(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),"Microsoft ActiveSync"),File.Exists("Bobble.exe") ? "DalbeTro Software" : "DalbeTro Dictionaries"));
 
 			// Finds the device application manager through its App Paths entry. If the entry is
 			// missing, the CABs stay in the sync folder and no message is shown.
