@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DalbeTro.Tests
@@ -11,16 +10,7 @@ namespace DalbeTro.Tests
     {
         public BobbageTests()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DalbeTro", false);
-            // what a new process starts with
-            common.gameRunning = false;
-            registration.trialVersionGameCount = 0;
-        }
-
-        /// <summary>Starts Bobbage as a trial copy: the registration screen is answered with Trial.</summary>
-        static void run(Action<mainWindow> job)
-        {
-            Program.run(job, () => Ui.when(f => f is registrationForm, f => ((registrationForm)f).trialButton.click()));
+            Game.fresh();
         }
 
         static char[,] board { get { return (char[,])Ui.get(typeof(game), "gameBoard"); } }
@@ -60,7 +50,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void aNewGameRollsLettersWithinTheLimitsOntoTheTrayAndTheClockCounts()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 Assert.True(common.gameRunning);
@@ -78,7 +68,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void diceMoveFromTheTrayOntoTheBoardAndBack()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 int trayRow = diceRow - 1;
@@ -98,7 +88,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void checkSaysWhatIsWrongAndAPickedGroupIsScored()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 options.gameType = options.gameTypes.gameOver;
                 Program.toolbar(Program.tool.start);
@@ -125,7 +115,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void doneScoresTheBoardAndDealsTheNext()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 Ui.tap(Ui.get(typeof(game), "doneButton"));
@@ -138,7 +128,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void newBoardRecordsTheSkippedBoard()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 string first = tray();
@@ -152,7 +142,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void optionsAreKeptForTheNextStartAndATypedBoardIsPlayed()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Ui.when(f => f is optionsForm, f =>
                 {
@@ -171,13 +161,13 @@ namespace DalbeTro.Tests
                 Assert.Equal("?ACDGOT", new string(tray().OrderBy(c => c).ToArray()));
                 Assert.False(options.enterBoard);
             });
-            run(window => Assert.Equal(20, options.numberOfLetters));
+            Game.runAsTrial(window => Assert.Equal(20, options.numberOfLetters));
         }
 
         [Fact]
         public void changingOptionsDuringAGameAsksAndEndsIt()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 Ui.when(f => f is optionsForm, f =>
@@ -196,7 +186,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void theTrialEndsAfterTwoGames()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 for (int i = 0; i < 3; i++)
                 {

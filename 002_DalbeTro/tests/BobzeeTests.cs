@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DalbeTro.Tests
@@ -11,16 +10,7 @@ namespace DalbeTro.Tests
     {
         public BobzeeTests()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DalbeTro", false);
-            // what a new process starts with
-            common.gameRunning = false;
-            registration.trialVersionGameCount = 0;
-        }
-
-        /// <summary>Starts Bobzee as a trial copy: the registration screen is answered with Trial.</summary>
-        static void run(Action<mainWindow> job)
-        {
-            Program.run(job, () => Ui.when(f => f is registrationForm, f => ((registrationForm)f).trialButton.click()));
+            Game.fresh();
         }
 
         /// <summary>Taps the die cell at row, col of the board.</summary>
@@ -48,7 +38,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void aNewGameRollsTheTopRowAndDiceMoveIntoTheWordRows()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 Assert.True(common.gameRunning);
@@ -69,7 +59,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void rollDiceRerollsTheTopRowTwiceARound()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 tap(window, 0, 0);
@@ -88,7 +78,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void scoringChanceEndsTheRoundAndASelectionDoesNotCarryOver()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 tap(window, 0, 3);
@@ -104,7 +94,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void optionsDefaultPicksStandard7()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Ui.when(f => f is optionsForm, f =>
                 {
@@ -120,7 +110,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void theTrialEndsAfterTwoGames()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 for (int i = 0; i < 3; i++)
                 {

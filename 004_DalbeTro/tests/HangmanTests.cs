@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DalbeTro.Tests
@@ -11,10 +10,7 @@ namespace DalbeTro.Tests
     {
         public HangmanTests()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DalbeTro", false);
-            // what a new process starts with
-            common.gameRunning = false;
-            registration.trialVersionGameCount = 0;
+            Game.fresh();
         }
 
         [Fact]
@@ -270,6 +266,43 @@ namespace DalbeTro.Tests
                     f.Close();
                 });
                 Program.toolbar(Program.tool.dictionary);
+            });
+        }
+    }
+
+    /// <summary>Colours, in a class of their own: their dialog opens inside the options dialog.</summary>
+    public class HangmanColoursTests
+    {
+        public HangmanColoursTests()
+        {
+            Game.fresh();
+        }
+
+        [Fact]
+        public void customColoursFromOptionsAreAppliedAndKeptForTheNextStart()
+        {
+            Program.run(window =>
+            {
+                Ui.when(f => f is optionsForm, f =>
+                {
+                    Ui.when(g => g is colorsPrompt, g =>
+                    {
+                        var prompt = (colorsPrompt)g;
+                        prompt.themeCombo.SelectedItem = "Custom";
+                        prompt.buttonBackCombo.SelectedItem = "Red";
+                        prompt.dieForeCombo.SelectedItem = "Blue";
+                        g.Close();
+                    });
+                    colors.ask(f);
+                    options.cancelClick(f);
+                });
+                Program.toolbar(Program.tool.options);
+                Assert.Equal(System.Drawing.Color.Red, colors.buttonBack);
+            });
+            Program.run(window =>
+            {
+                Assert.Equal("Red", colors.buttonBackName);
+                Assert.Equal("Blue", colors.dieForeName);
             });
         }
     }

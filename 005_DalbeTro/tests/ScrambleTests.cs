@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DalbeTro.Tests
@@ -11,16 +10,7 @@ namespace DalbeTro.Tests
     {
         public ScrambleTests()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DalbeTro", false);
-            // what a new process starts with
-            common.gameRunning = false;
-            registration.trialVersionGameCount = 0;
-        }
-
-        /// <summary>Starts Scramble as a trial copy: the registration screen is answered with Trial.</summary>
-        static void run(Action<mainWindow> job)
-        {
-            Program.run(job, () => Ui.when(f => f is registrationForm, f => ((registrationForm)f).trialButton.click()));
+            Game.fresh();
         }
 
         static rounds round { get { return (rounds)Ui.get(typeof(game), "round"); } }
@@ -52,7 +42,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void aNewGameHandsEveryLetterOfWordZeroToOneSideWord()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 Assert.True(common.gameRunning);
@@ -75,7 +65,7 @@ namespace DalbeTro.Tests
             Environment.SetEnvironmentVariable("DALBETRO_SOUND_LOG", sounds);
             try
             {
-                run(window =>
+                Game.runAsTrial(window =>
                 {
                     Program.toolbar(Program.tool.start);
                     words side = round.word[1];
@@ -91,7 +81,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void buyingALetterWaitsOutItsCountdown()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 var buy = (ttButton)Ui.get(typeof(game), "buyLetterButton");
@@ -112,7 +102,7 @@ namespace DalbeTro.Tests
         {
             string dat = Path.Combine(Path.GetDirectoryName(typeof(ScrambleTests).Assembly.Location), "Scramble.dat");
             File.Delete(dat);
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Program.toolbar(Program.tool.start);
                 bool shown = false;
@@ -127,7 +117,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void optionsDefaultPicksStandard7()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 Ui.when(f => f is optionsForm, f =>
                 {
@@ -142,7 +132,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void theTrialEndsAfterTwoGames()
         {
-            run(window =>
+            Game.runAsTrial(window =>
             {
                 for (int i = 0; i < 2; i++)
                 {
