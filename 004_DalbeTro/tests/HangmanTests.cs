@@ -125,14 +125,24 @@ namespace DalbeTro.Tests
                 Program.toolbar(Program.tool.start);
                 string played = word;
                 resultsForm shown = null;
+                string caption = null;
                 Ui.when(f => f is resultsForm, f =>
                 {
                     shown = (resultsForm)f;
                     Assert.False(shown.playerCombo.Visible);
+                    // High Scores, then Clear High Scores answered No: only these options' list goes
+                    Ui.when(g => g is highScoresForm, g =>
+                    {
+                        Ui.when(m => (Ui.message(m) ?? "").StartsWith("Reset all statistics?"), m => { caption = m.Text; Ui.close(m, DialogResult.No); });
+                        Ui.tap(Ui.get(typeof(highScores), "clearHighScoresButton"));
+                        if (!g.IsDisposed) g.Close();
+                    });
+                    Ui.tap(Ui.get(typeof(results), "highScoresButton"));
                     f.Close();
                 });
                 Program.toolbar(Program.tool.end);
                 Assert.NotNull(shown);
+                Assert.Equal("Hangman", caption);
                 Assert.Equal("Game Over", window.time.Text);
                 Assert.Equal(played, game.player[0].words[0]);
             });
