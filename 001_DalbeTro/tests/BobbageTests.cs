@@ -184,6 +184,23 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void aFranticGameStartsAtAMinuteAndPlayerTwoGetsPlayerOnesBoard()
+        {
+            Game.runAsTrial(window =>
+            {
+                options.gameType = options.gameTypes.franticGame;
+                options.gameMode = options.gameModes.twoPlayer;
+                Program.toolbar(Program.tool.start);
+                Assert.Equal(60, game.secondsLeft);
+                string first = new string(tray().OrderBy(c => c).ToArray());
+                Program.toolbar(Program.tool.end);
+                Assert.True(common.gameRunning);
+                Assert.Equal(first, new string(tray().OrderBy(c => c).ToArray()));
+            });
+            Assert.Contains("Player 2 - Hit OK when ready to start game.", Ui.messages);
+        }
+
+        [Fact]
         public void theTrialEndsAfterTwoGames()
         {
             Game.runAsTrial(window =>

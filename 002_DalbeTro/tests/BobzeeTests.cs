@@ -92,7 +92,7 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
-        public void optionsDefaultPicksStandard7()
+        public void optionsDefaultPicksStandard7AndSettingsAreKept()
         {
             Game.runAsTrial(window =>
             {
@@ -100,11 +100,14 @@ namespace DalbeTro.Tests
                 {
                     Ui.tap(Ui.get(typeof(options), "defaultButton"));
                     Assert.Equal("Standard7", ((optionsForm)f).dictionaryCombo.SelectedItem);
+                    ((optionsForm)f).soundsOption.Checked = false;
                     f.Close();
                 });
                 Program.toolbar(Program.tool.options);
                 Assert.Equal("Standard7", options.dictionaryName);
+                Assert.False(options.playSounds);
             });
+            Game.runAsTrial(window => Assert.False(options.playSounds));
         }
 
         [Fact]

@@ -150,6 +150,20 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void replayFromTheResultsPlaysTheSameWordAgain()
+        {
+            Program.run(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                string played = word;
+                Ui.when(f => f is resultsForm, f => Ui.tap(Ui.get(typeof(results), "replayButton")));
+                Program.toolbar(Program.tool.end);
+                Assert.True(common.gameRunning);
+                Assert.Equal(played, word);
+            });
+        }
+
+        [Fact]
         public void optionsAreAppliedOnCloseKeptForTheNextStartAndDefaultPicksStandard7()
         {
             Program.run(window =>

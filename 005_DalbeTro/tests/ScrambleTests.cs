@@ -115,7 +115,7 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
-        public void optionsDefaultPicksStandard7()
+        public void optionsDefaultPicksStandard7AndSettingsAreKept()
         {
             Game.runAsTrial(window =>
             {
@@ -123,10 +123,13 @@ namespace DalbeTro.Tests
                 {
                     Ui.tap(Ui.get(typeof(options), "defaultButton"));
                     Assert.Equal("Standard7", ((optionsForm)f).dictionaryCombo.SelectedItem);
-                    Ui.tap(Ui.get(typeof(options), "cancelButton"));
+                    ((optionsForm)f).wordsCombo.SelectedItem = "3";
+                    f.Close();
                 });
                 Program.toolbar(Program.tool.options);
+                Assert.Equal(3, options.words);
             });
+            Game.runAsTrial(window => Assert.Equal(3, options.words));
         }
 
         [Fact]
