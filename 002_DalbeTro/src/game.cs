@@ -1820,6 +1820,13 @@ namespace DalbeTro
                 }
             }
 
+            // Each trial game is counted; past two the game does not start and the last game
+            // stays as it was.
+            if (!registration.checkTrialVersion()) {
+                // if trial version, quit if need to register
+                return;
+            }
+
             common.gameRunning = false;
             // Derives the player count from the position of the game mode in its enum, so changing
             // the order of options.gameModes changes the player count.
@@ -1844,11 +1851,6 @@ namespace DalbeTro
                 noStats = true;
             }
 
-            // Each trial game is counted; past two the game does not start.
-            if (!registration.checkTrialVersion()) {
-                // if trial version, quit if need to register
-                return;
-            }
             startGame();
         }
 

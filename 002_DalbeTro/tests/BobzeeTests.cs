@@ -115,12 +115,17 @@ namespace DalbeTro.Tests
         {
             Game.runAsTrial(window =>
             {
+                letterStruct[,] last = null;
                 for (int i = 0; i < 3; i++)
                 {
+                    last = game.p.letters;
                     Ui.answer("abort", DialogResult.Yes);
                     Program.toolbar(Program.tool.start);
                 }
-                Assert.False(common.gameRunning);
+                // the refused third game leaves the second one as it was, and it redraws
+                Assert.True(common.gameRunning);
+                Assert.Same(last, game.p.letters);
+                game.colorsChanged();
             });
             Assert.Contains(Ui.messages, m => m.StartsWith("The trial version of Bobzee is limited to only 2 games."));
         }
