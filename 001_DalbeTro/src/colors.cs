@@ -52,7 +52,7 @@ namespace DalbeTro
       public static Color buttonOutline=Color.Blue;
       public static string buttonOutlineName="Blue";
       public static Color buttonOutlineDefault=Color.Blue;
-      public static Color dieBack=Color.Peru;
+      public static Color dieBack=Color.Khaki;
       public static string dieBackName="Khaki";
       public static Color dieBackDefault=Color.Khaki;
       public static Color dieFore=Color.Black;

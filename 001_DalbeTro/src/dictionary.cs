@@ -1647,10 +1647,10 @@ namespace DalbeTro
 				myDictionaryEditor.wordCount.Text = "0 words";
 				dictionaryFileName = dictionaryFileUnnamed;
 				myDictionaryEditor.dictionaryName.Text = dictionaryFileName;
+				myDictionaryEditor.statusWord.Text = "dictionary";
+				myDictionaryEditor.statusAction.Text = "cleared";
 			}
 			myDictionaryEditor.wordList.Show();
-			myDictionaryEditor.statusWord.Text = "dictionary";
-			myDictionaryEditor.statusAction.Text = "cleared";
 			myDictionaryEditor.newWord.SelectionStart = myDictionaryEditor.newWord.Text.Length;
 		}
 		#endregion

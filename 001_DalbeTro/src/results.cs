@@ -584,8 +584,9 @@ namespace DalbeTro
             if (myResultsForm == null)
             {
                 myResultsForm = new resultsForm();
-                // The form's Lookup Def has no part in Bobbage's results.
+                // The form's Lookup Def has no part in Bobbage's results; the board score takes its place.
                 myResultsForm.defineButton.Visible = false;
+                myResultsForm.boardScore.Visible = true;
                 myResultsForm.BackColor = common.gameMainWindow.BackColor;
                 colors.setFormForeColor(myResultsForm, common.gameMainWindow.ForeColor);
                 newGameButton = new ttButton(myResultsForm.newGameButton);

@@ -417,16 +417,16 @@ namespace DalbeTro
 			this.grandTotalLabel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
 			this.grandTotalLabel.Location = new System.Drawing.Point(0, 236);
 			this.grandTotalLabel.Name = "grandTotalLabel";
-			this.grandTotalLabel.Size = new System.Drawing.Size(70, 16);
+			this.grandTotalLabel.Size = new System.Drawing.Size(88, 16);
 			this.grandTotalLabel.Text = "grand total";
 			this.grandTotalLabel.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			// 
 			// grandTotal
 			// 
 			this.grandTotal.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-			this.grandTotal.Location = new System.Drawing.Point(72, 236);
+			this.grandTotal.Location = new System.Drawing.Point(90, 236);
 			this.grandTotal.Name = "grandTotal";
-			this.grandTotal.Size = new System.Drawing.Size(40, 16);
+			this.grandTotal.Size = new System.Drawing.Size(32, 16);
 			this.grandTotal.Text = "0";
 			this.grandTotal.TextAlign = System.Drawing.ContentAlignment.TopLeft;
 			// 

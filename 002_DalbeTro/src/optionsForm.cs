@@ -60,6 +60,7 @@ namespace DalbeTro
       //
       // gameModeCombo
       //
+      this.gameModeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.gameModeCombo.Location = new System.Drawing.Point(112, 16);
       this.gameModeCombo.Name = "gameModeCombo";
       this.gameModeCombo.Size = new System.Drawing.Size(120, 22);
@@ -75,6 +76,7 @@ namespace DalbeTro
       //
       // dictionaryCombo
       //
+      this.dictionaryCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.dictionaryCombo.Location = new System.Drawing.Point(112, 48);
       this.dictionaryCombo.Name = "dictionaryCombo";
       this.dictionaryCombo.Size = new System.Drawing.Size(120, 22);

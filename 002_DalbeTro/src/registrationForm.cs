@@ -117,7 +117,7 @@ namespace DalbeTro {
 			// 
 			this.registerButton.Location = new System.Drawing.Point(8, 81);
 			this.registerButton.Name = "registerButton";
-			this.registerButton.Size = new System.Drawing.Size(88, 16);
+			this.registerButton.Size = new System.Drawing.Size(88, 22);
 			this.registerButton.TabIndex = 2;
 			this.registerButton.Text = "Register";
 			// 
@@ -125,7 +125,7 @@ namespace DalbeTro {
 			// 
 			this.trialButton.Location = new System.Drawing.Point(127, 81);
 			this.trialButton.Name = "trialButton";
-			this.trialButton.Size = new System.Drawing.Size(88, 16);
+			this.trialButton.Size = new System.Drawing.Size(88, 22);
 			this.trialButton.TabIndex = 1;
 			this.trialButton.Text = "Trial";
 			// 
@@ -139,6 +139,7 @@ namespace DalbeTro {
 			// 
 			// toolBar1
 			// 
+			this.toolBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.toolBar1.Name = "toolBar1";
 			// 
 			// registrationForm

@@ -162,6 +162,7 @@ namespace DalbeTro
       // 
       // backColorCombo
       // 
+      this.backColorCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.backColorCombo.Location = new System.Drawing.Point(112, 31);
       this.backColorCombo.Name = "backColorCombo";
       this.backColorCombo.Size = new System.Drawing.Size(104, 22);
@@ -170,6 +171,7 @@ namespace DalbeTro
       // 
       // foreColorCombo
       // 
+      this.foreColorCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.foreColorCombo.Location = new System.Drawing.Point(112, 59);
       this.foreColorCombo.Name = "foreColorCombo";
       this.foreColorCombo.Size = new System.Drawing.Size(104, 22);
@@ -186,6 +188,7 @@ namespace DalbeTro
       // 
       // buttonBackCombo
       // 
+      this.buttonBackCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.buttonBackCombo.Location = new System.Drawing.Point(112, 87);
       this.buttonBackCombo.Name = "buttonBackCombo";
       this.buttonBackCombo.Size = new System.Drawing.Size(104, 22);
@@ -202,6 +205,7 @@ namespace DalbeTro
       // 
       // buttonForeCombo
       // 
+      this.buttonForeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.buttonForeCombo.Location = new System.Drawing.Point(112, 115);
       this.buttonForeCombo.Name = "buttonForeCombo";
       this.buttonForeCombo.Size = new System.Drawing.Size(104, 22);
@@ -218,6 +222,7 @@ namespace DalbeTro
       // 
       // buttonOutlineCombo
       // 
+      this.buttonOutlineCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.buttonOutlineCombo.Location = new System.Drawing.Point(112, 143);
       this.buttonOutlineCombo.Name = "buttonOutlineCombo";
       this.buttonOutlineCombo.Size = new System.Drawing.Size(104, 22);
@@ -261,6 +266,7 @@ namespace DalbeTro
       // 
       // themeCombo
       // 
+      this.themeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.themeCombo.Location = new System.Drawing.Point(112, 3);
       this.themeCombo.Name = "themeCombo";
       this.themeCombo.Size = new System.Drawing.Size(104, 22);
@@ -277,6 +283,7 @@ namespace DalbeTro
       // 
       // dieBackCombo
       // 
+      this.dieBackCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.dieBackCombo.Location = new System.Drawing.Point(112, 171);
       this.dieBackCombo.Name = "dieBackCombo";
       this.dieBackCombo.Size = new System.Drawing.Size(104, 22);
@@ -293,6 +300,7 @@ namespace DalbeTro
       // 
       // dieForeCombo
       // 
+      this.dieForeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
       this.dieForeCombo.Location = new System.Drawing.Point(112, 200);
       this.dieForeCombo.Name = "dieForeCombo";
       this.dieForeCombo.Size = new System.Drawing.Size(104, 22);

@@ -112,6 +112,7 @@ public class textPromptForm : System.Windows.Forms.Form
 		this.okButton.Visible = false;
 
 		this.inputPanel.Enabled = true;
+		this.toolBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
 		this.toolBar1.Name = "toolBar1";
 
 		this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);

@@ -89,6 +89,7 @@ namespace DalbeTro
 			// 
 			// gameTypeCombo
 			// 
+			this.gameTypeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.gameTypeCombo.Location = new System.Drawing.Point(104, 16);
 			this.gameTypeCombo.Name = "gameTypeCombo";
 			this.gameTypeCombo.Size = new System.Drawing.Size(120, 22);
@@ -97,6 +98,7 @@ namespace DalbeTro
 			// 
 			// gameModeCombo
 			// 
+			this.gameModeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.gameModeCombo.Location = new System.Drawing.Point(104, 40);
 			this.gameModeCombo.Name = "gameModeCombo";
 			this.gameModeCombo.Size = new System.Drawing.Size(120, 22);
@@ -112,6 +114,7 @@ namespace DalbeTro
 			// 
 			// gameTimeCombo
 			// 
+			this.gameTimeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.gameTimeCombo.Location = new System.Drawing.Point(104, 64);
 			this.gameTimeCombo.Name = "gameTimeCombo";
 			this.gameTimeCombo.Size = new System.Drawing.Size(120, 22);
@@ -127,6 +130,7 @@ namespace DalbeTro
 			// 
 			// minWordSizeCombo
 			// 
+			this.minWordSizeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.minWordSizeCombo.Location = new System.Drawing.Point(104, 88);
 			this.minWordSizeCombo.Name = "minWordSizeCombo";
 			this.minWordSizeCombo.Size = new System.Drawing.Size(48, 22);
@@ -142,6 +146,7 @@ namespace DalbeTro
 			// 
 			// dictionaryCombo
 			// 
+			this.dictionaryCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.dictionaryCombo.Location = new System.Drawing.Point(104, 184);
 			this.dictionaryCombo.Name = "dictionaryCombo";
 			this.dictionaryCombo.Size = new System.Drawing.Size(120, 22);
@@ -189,6 +194,7 @@ namespace DalbeTro
 			// 
 			// maxWordSizeCombo
 			// 
+			this.maxWordSizeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.maxWordSizeCombo.Location = new System.Drawing.Point(176, 88);
 			this.maxWordSizeCombo.Name = "maxWordSizeCombo";
 			this.maxWordSizeCombo.Size = new System.Drawing.Size(48, 22);
@@ -204,6 +210,7 @@ namespace DalbeTro
 			// 
 			// inputStyleCombo
 			// 
+			this.inputStyleCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.inputStyleCombo.Location = new System.Drawing.Point(104, 160);
 			this.inputStyleCombo.Name = "inputStyleCombo";
 			this.inputStyleCombo.Size = new System.Drawing.Size(120, 22);
@@ -228,6 +235,7 @@ namespace DalbeTro
 			// 
 			// scoringCombo
 			// 
+			this.scoringCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.scoringCombo.Location = new System.Drawing.Point(104, 136);
 			this.scoringCombo.Name = "scoringCombo";
 			this.scoringCombo.Size = new System.Drawing.Size(120, 22);
@@ -243,6 +251,7 @@ namespace DalbeTro
 			// 
 			// difficultyCombo
 			// 
+			this.difficultyCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.difficultyCombo.Location = new System.Drawing.Point(104, 112);
 			this.difficultyCombo.Name = "difficultyCombo";
 			this.difficultyCombo.Size = new System.Drawing.Size(120, 22);

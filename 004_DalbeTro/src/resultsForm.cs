@@ -69,10 +69,11 @@ namespace DalbeTro
 			this.wordScore.Name = "wordScore";
 			this.wordScore.Size = new System.Drawing.Size(240, 16);
 			this.wordScore.Text = "Word Score";
-			this.boardScore.Font = new System.Drawing.Font("Tahoma", (System.Single)(9.75), System.Drawing.FontStyle.Bold);
-			this.boardScore.Location = new System.Drawing.Point(20, 204);
+			this.boardScore.Font = new System.Drawing.Font("Tahoma", (System.Single)(7.5), System.Drawing.FontStyle.Regular);
+			this.boardScore.Location = new System.Drawing.Point(128, 254);
 			this.boardScore.Name = "boardScore";
-			this.boardScore.Size = new System.Drawing.Size(196, 18);
+			this.boardScore.Size = new System.Drawing.Size(104, 22);
+			this.boardScore.Visible = false;
 			this.letterScore.Font = new System.Drawing.Font("Tahoma", (System.Single)(9.75), System.Drawing.FontStyle.Bold);
 			this.letterScore.Location = new System.Drawing.Point(20, 238);
 			this.letterScore.Name = "letterScore";
@@ -109,6 +110,7 @@ namespace DalbeTro
 			this.okButton.TabIndex = 3;
 			this.okButton.Text = "dummy button";
 			this.okButton.Visible = false;
+			this.playerCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.playerCombo.Location = new System.Drawing.Point(136, 0);
 			this.playerCombo.Name = "playerCombo";
 			this.playerCombo.Size = new System.Drawing.Size(96, 22);
@@ -212,9 +214,7 @@ namespace DalbeTro
                     	this.AutoScaleDimensions = new System.Drawing.SizeF(96, 96);
                     	this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 						wordScore.Location = new System.Drawing.Point(20, 222);
-						// wordScore is 128 wide here against 240 in the designer, so text longer
-						// than that is cut off after the first portrait relayout.
-						wordScore.Size = new System.Drawing.Size(128, 16);
+						wordScore.Size = new System.Drawing.Size(240, 16);
 						letterScore.Location = new System.Drawing.Point(20, 238);
 						letterScore.Size = new System.Drawing.Size(240, 16);
 						newGameButton.Location = new System.Drawing.Point(8, 276);

@@ -41,6 +41,7 @@ namespace DalbeTro
 			// 
 			// definitions
 			// 
+			this.definitions.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.definitions.Location = new System.Drawing.Point(8, 32);
 			this.definitions.Name = "definitions";
 			this.definitions.Size = new System.Drawing.Size(224, 22);
@@ -67,6 +68,7 @@ namespace DalbeTro
 			// 
 			// synonyms
 			// 
+			this.synonyms.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.synonyms.Location = new System.Drawing.Point(48, 260);
 			this.synonyms.Name = "synonyms";
 			this.synonyms.Size = new System.Drawing.Size(128, 22);

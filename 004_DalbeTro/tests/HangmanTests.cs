@@ -177,6 +177,8 @@ namespace DalbeTro.Tests
                     Assert.True(form.gameTimeCombo.Enabled);
                     form.scoringCombo.SelectedItem = "Letters";
                     form.soundsOption.Checked = false;
+                    // a list to pick from, not a box to type in
+                    form.gameTimeCombo.Text = "abc";
                     f.Close();
                 });
                 Program.toolbar(Program.tool.options);
@@ -276,7 +278,7 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
-        public void theDictionaryEditorKeepsTheRemovedStatus()
+        public void theDictionaryEditorStatusSaysWhatWasDone()
         {
             Program.run(window =>
             {
@@ -287,6 +289,10 @@ namespace DalbeTro.Tests
                     Ui.tap(dictionary.removeButton);
                     Assert.Equal("'quick'", editor.statusWord.Text);
                     Assert.Equal("removed", editor.statusAction.Text);
+                    // Clear answered No clears nothing and says nothing was cleared
+                    Ui.answer("Clear the dictionary?", DialogResult.No);
+                    dictionary.menuClear_Click();
+                    Assert.Equal("", editor.statusAction.Text);
                     f.Close();
                 });
                 Program.toolbar(Program.tool.dictionary);

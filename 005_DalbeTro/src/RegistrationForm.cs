@@ -124,7 +124,7 @@ namespace DalbeTro
 			// 
 			this.registerButton.Location = new System.Drawing.Point(8, 81);
 			this.registerButton.Name = "registerButton";
-			this.registerButton.Size = new System.Drawing.Size(88, 16);
+			this.registerButton.Size = new System.Drawing.Size(88, 22);
 			this.registerButton.TabIndex = 2;
 			this.registerButton.Text = "Register";
 			// 
@@ -132,7 +132,7 @@ namespace DalbeTro
 			// 
 			this.trialButton.Location = new System.Drawing.Point(127, 81);
 			this.trialButton.Name = "trialButton";
-			this.trialButton.Size = new System.Drawing.Size(88, 16);
+			this.trialButton.Size = new System.Drawing.Size(88, 22);
 			this.trialButton.TabIndex = 1;
 			this.trialButton.Text = "Trial";
 			// 
@@ -148,6 +148,7 @@ namespace DalbeTro
 			// 
 			// toolBar1
 			// 
+			this.toolBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.toolBar1.Name = "toolBar1";
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F,96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;

@@ -140,6 +140,7 @@ namespace DalbeTro
             // 
             // backColorCombo
             // 
+            this.backColorCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.backColorCombo.Location = new System.Drawing.Point(112, 31);
             this.backColorCombo.Name = "backColorCombo";
             this.backColorCombo.Size = new System.Drawing.Size(104, 22);
@@ -148,6 +149,7 @@ namespace DalbeTro
             // 
             // foreColorCombo
             // 
+            this.foreColorCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.foreColorCombo.Location = new System.Drawing.Point(112, 59);
             this.foreColorCombo.Name = "foreColorCombo";
             this.foreColorCombo.Size = new System.Drawing.Size(104, 22);
@@ -164,6 +166,7 @@ namespace DalbeTro
             // 
             // buttonBackCombo
             // 
+            this.buttonBackCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.buttonBackCombo.Location = new System.Drawing.Point(112, 87);
             this.buttonBackCombo.Name = "buttonBackCombo";
             this.buttonBackCombo.Size = new System.Drawing.Size(104, 22);
@@ -180,6 +183,7 @@ namespace DalbeTro
             // 
             // buttonForeCombo
             // 
+            this.buttonForeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.buttonForeCombo.Location = new System.Drawing.Point(112, 115);
             this.buttonForeCombo.Name = "buttonForeCombo";
             this.buttonForeCombo.Size = new System.Drawing.Size(104, 22);
@@ -196,6 +200,7 @@ namespace DalbeTro
             // 
             // buttonOutlineCombo
             // 
+            this.buttonOutlineCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.buttonOutlineCombo.Location = new System.Drawing.Point(112, 143);
             this.buttonOutlineCombo.Name = "buttonOutlineCombo";
             this.buttonOutlineCombo.Size = new System.Drawing.Size(104, 22);
@@ -239,6 +244,7 @@ namespace DalbeTro
             // 
             // themeCombo
             // 
+            this.themeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.themeCombo.Location = new System.Drawing.Point(112, 3);
             this.themeCombo.Name = "themeCombo";
             this.themeCombo.Size = new System.Drawing.Size(104, 22);
@@ -255,6 +261,7 @@ namespace DalbeTro
             // 
             // dieBackCombo
             // 
+            this.dieBackCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dieBackCombo.Location = new System.Drawing.Point(112, 171);
             this.dieBackCombo.Name = "dieBackCombo";
             this.dieBackCombo.Size = new System.Drawing.Size(104, 22);
@@ -271,6 +278,7 @@ namespace DalbeTro
             // 
             // dieForeCombo
             // 
+            this.dieForeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dieForeCombo.Location = new System.Drawing.Point(112, 200);
             this.dieForeCombo.Name = "dieForeCombo";
             this.dieForeCombo.Size = new System.Drawing.Size(104, 22);

@@ -94,6 +94,7 @@ namespace DalbeTro {
             // 
             // maxWordSizeCombo
             // 
+            this.maxWordSizeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.maxWordSizeCombo.Location = new System.Drawing.Point(177, 88);
             this.maxWordSizeCombo.Name = "maxWordSizeCombo";
             this.maxWordSizeCombo.Size = new System.Drawing.Size(48, 22);
@@ -134,6 +135,7 @@ namespace DalbeTro {
             // 
             // dictionaryCombo
             // 
+            this.dictionaryCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.dictionaryCombo.Location = new System.Drawing.Point(105, 136);
             this.dictionaryCombo.Name = "dictionaryCombo";
             this.dictionaryCombo.Size = new System.Drawing.Size(120, 22);
@@ -149,6 +151,7 @@ namespace DalbeTro {
             // 
             // minWordSizeCombo
             // 
+            this.minWordSizeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.minWordSizeCombo.Location = new System.Drawing.Point(105, 88);
             this.minWordSizeCombo.Name = "minWordSizeCombo";
             this.minWordSizeCombo.Size = new System.Drawing.Size(48, 22);
@@ -165,6 +168,7 @@ namespace DalbeTro {
             // 
             // wordsCombo
             // 
+            this.wordsCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.wordsCombo.Location = new System.Drawing.Point(105, 112);
             this.wordsCombo.Name = "wordsCombo";
             this.wordsCombo.Size = new System.Drawing.Size(120, 22);
@@ -181,6 +185,7 @@ namespace DalbeTro {
             // 
             // gameTimeCombo
             // 
+            this.gameTimeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.gameTimeCombo.Location = new System.Drawing.Point(105, 63);
             this.gameTimeCombo.Name = "gameTimeCombo";
             this.gameTimeCombo.Size = new System.Drawing.Size(120, 22);
@@ -196,6 +201,7 @@ namespace DalbeTro {
             // 
             // gameModeCombo
             // 
+            this.gameModeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.gameModeCombo.Location = new System.Drawing.Point(105, 39);
             this.gameModeCombo.Name = "gameModeCombo";
             this.gameModeCombo.Size = new System.Drawing.Size(120, 22);
@@ -211,6 +217,7 @@ namespace DalbeTro {
             // 
             // gameTypeCombo
             // 
+            this.gameTypeCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.gameTypeCombo.Location = new System.Drawing.Point(105, 15);
             this.gameTypeCombo.Name = "gameTypeCombo";
             this.gameTypeCombo.Size = new System.Drawing.Size(120, 22);

@@ -76,6 +76,7 @@ namespace DalbeTro
             // 
             // toolBar1
             // 
+            this.toolBar1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.toolBar1.Name = "toolBar1";
             // 
             // textPromptForm

@@ -48,6 +48,7 @@
                 // 
                 // definitions
                 // 
+                definitions.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
                 definitions.Location = new System.Drawing.Point(8,32);
                 definitions.Name = "definitions";
                 definitions.Size = new System.Drawing.Size(224,22);
@@ -74,6 +75,7 @@
                 // 
                 // synonyms
                 // 
+                synonyms.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
                 synonyms.Location = new System.Drawing.Point(48,260);
                 synonyms.Name = "synonyms";
                 synonyms.Size = new System.Drawing.Size(128,22);
