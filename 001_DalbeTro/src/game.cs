@@ -76,13 +76,16 @@ H,V
 }
 
 // Ends the running game when the options change under it (options.okClick has already stopped the
-// clock and cleared gameRunning): its autosave is dropped and the time shows Game Over.
+// clock and cleared gameRunning): its autosave is dropped, the time shows Game Over, the board's
+// buttons are gone as after a finished game, and the game is not recorded.
 public static void abort(){
 autoSave.closeWrite();
 autoSave.delete();
+noStats = true;
 common.gameMainWindow.timeLeft.ForeColor = colors.fore;
 common.gameMainWindow.timeLeft.Text = "Game Over";
-setDisplayVisibility(true);
+setDisplayVisibility(false);
+common.gameMainWindow.gameBoard.Visible = true;
 }
 
 private static void animationDo(int fromX, int fromY, int toX, int toY, char letter){
@@ -1112,6 +1115,7 @@ common.gameMainWindow.score.Text = "";
 // must pick the group to keep before scoring.
 if (invalidBoard()){
 if(secondsLeft > 0){        		setDisplayVisibility(true);
+fixInvalidBoard = false;
 common.gameMainWindow.gameClock.Enabled = true;
 common.gameRunning = true;
 return;

@@ -86,14 +86,14 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
-        public void checkSaysWhatIsWrongAndAPickedGroupIsScored()
+        public void aSplitBoardPlaysOnWithTimeLeftAndAGroupIsPickedOnceTimeIsUp()
         {
             Game.runAsTrial(window =>
             {
                 options.gameType = options.gameTypes.gameOver;
                 Program.toolbar(Program.tool.start);
                 int trayRow = diceRow - 1;
-                int[] dice = Enumerable.Range(0, size).Where(i => board[i, trayRow] != ' ').Take(2).ToArray();
+                int[] dice = Enumerable.Range(0, size).Where(i => board[i, trayRow] != ' ').Take(3).ToArray();
                 tap(window, dice[0], trayRow);
                 tap(window, 2, 2);
                 tap(window, dice[1], trayRow);
@@ -101,7 +101,15 @@ namespace DalbeTro.Tests
                 Ui.tap(Ui.get(typeof(game), "checkButton"));
                 Assert.Contains("Your game board is invalid.  All letters must be connected.", Ui.messages);
                 Assert.True(common.gameRunning);
-                // tapping a group keeps it, and the one board of the game is scored
+                // with time left play goes on: a tray die still moves onto the board
+                char die = board[dice[2], trayRow];
+                tap(window, dice[2], trayRow);
+                tap(window, 4, 0);
+                Assert.Equal(die, board[4, 0]);
+                // once time is up, tapping a group keeps it, and the one board of the game is scored
+                game.secondsLeft = 0;
+                Ui.tap(Ui.get(typeof(game), "doneButton"));
+                Assert.Equal("Pick words", window.timeLeft.Text);
                 bool results = false;
                 Ui.when(f => f is resultsForm, f => { results = true; f.Close(); });
                 tap(window, 2, 2);
@@ -109,6 +117,7 @@ namespace DalbeTro.Tests
                 Assert.False(common.gameRunning);
                 Assert.Equal(1, game.player[0].numBoards);
                 Assert.Equal(' ', board[6, 5]);
+                Assert.Equal(' ', board[4, 0]);
             });
         }
 
@@ -179,6 +188,7 @@ namespace DalbeTro.Tests
                 Program.toolbar(Program.tool.options);
                 Assert.False(common.gameRunning);
                 Assert.Equal("Game Over", window.timeLeft.Text);
+                Assert.False(((ttButton)Ui.get(typeof(game), "newBoardButton")).visible);
                 Assert.Equal(options.gameTypes.franticGame, options.gameType);
             });
         }

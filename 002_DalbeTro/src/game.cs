@@ -120,8 +120,21 @@ namespace DalbeTro
 
         // ---------------------------------
 
+        /// <summary>
+        /// Ends the game when the options change under it (options has cleared gameRunning): Game
+        /// Over shows as after a finished game, the autosave is dropped, no score is offered and
+        /// the game is not recorded.
+        /// </summary>
         public static void abort()
         {
+            noStats = true;
+            clearttButtons();
+            common.gameMainWindow.letters.Visible = false;
+            common.gameMainWindow.status.Text = "Game Over";
+            common.gameMainWindow.status.Visible = true;
+            common.gameMainWindow.status.BringToFront();
+            autoSave.closeWrite();
+            autoSave.delete();
         }
 
         private static void animationDo(int fromRow, int fromCol, int toRow, int toCol, Char letter)

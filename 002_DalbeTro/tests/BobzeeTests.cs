@@ -111,6 +111,25 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void changingTheGameModeDuringAGameEndsIt()
+        {
+            Game.runAsTrial(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                Ui.when(f => f is optionsForm, f =>
+                {
+                    ((optionsForm)f).gameModeCombo.SelectedIndex = 1;
+                    Ui.answer("abort", DialogResult.Yes);
+                    f.Close();
+                });
+                Program.toolbar(Program.tool.options);
+                Assert.Equal("Game Over", window.status.Text);
+                Assert.False(((ttButton)Ui.get(typeof(game), "ttChance")).visible);
+                Assert.False(File.Exists(Path.Combine(common.gameFolder, "Bobzee.sav")));
+            });
+        }
+
+        [Fact]
         public void theTrialEndsAfterTwoGames()
         {
             Game.runAsTrial(window =>

@@ -14,6 +14,8 @@ namespace DalbeTro
         private static int autoSaveKey = 0x89;
         public static void abort()
         {
+            // An aborted game is not recorded.
+            noStats = true;
             common.gameMainWindow.timeLeft.ForeColor = colors.fore;
             common.gameMainWindow.timeLeft.Text = "Game Over";
             setDisplayVisibility(true);
@@ -1289,6 +1291,11 @@ namespace DalbeTro
             else
             {
                 getWords();
+                // No words fit the options: getWords has ended the game, so no round is shown.
+                if (!common.gameRunning)
+                {
+                    return;
+                }
             }
             if (numberOfPlayers == 1)
             {

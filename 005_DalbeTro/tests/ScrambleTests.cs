@@ -115,6 +115,22 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void optionsThatNoWordsFitStartNoGame()
+        {
+            Game.runAsTrial(window =>
+            {
+                // the dictionary is left with no word of 16 letters
+                for (string word; (word = dictionary.getWordIndexedWithLength(0, 16, 16)) != ""; )
+                    dictionary.removeWord(word);
+                options.minWordSize = 16;
+                options.maxWordSize = 16;
+                Program.toolbar(Program.tool.start);
+                Assert.Contains("Unable to find word combination matching options.", Ui.messages);
+                Assert.False(common.gameRunning);
+            });
+        }
+
+        [Fact]
         public void optionsDefaultPicksStandard7AndSettingsAreKept()
         {
             Game.runAsTrial(window =>
