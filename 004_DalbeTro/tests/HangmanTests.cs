@@ -22,6 +22,13 @@ namespace DalbeTro.Tests
                 Assert.Equal(DockStyle.Bottom, common.toolBar.Dock);
                 Assert.Equal("Standard7", options.dictionaryName);
                 Assert.True(dictionary.numberOfWords > 5000);
+                // it holds the everyday words
+                foreach (string word in new[] { "cat", "car", "kind", "flash" })
+                {
+                    bool startsWords;
+                    int startsIndex = 0;
+                    Assert.True(dictionary.check(new myString(word), out startsWords, ref startsIndex), word);
+                }
             });
             Assert.Empty(Ui.messages);
         }
