@@ -77,11 +77,11 @@ H,V
 
 // Ends the running game when the options change under it (options.okClick has already stopped the
 // clock and cleared gameRunning): its autosave is dropped, the time shows Game Over, the board's
-// buttons are gone as after a finished game, and the game is not recorded.
+// buttons are gone as after a finished game, and End has no results of it to show or record.
 public static void abort(){
 autoSave.closeWrite();
 autoSave.delete();
-noStats = true;
+numPlayers = 0;
 common.gameMainWindow.timeLeft.ForeColor = colors.fore;
 common.gameMainWindow.timeLeft.Text = "Game Over";
 setDisplayVisibility(false);

@@ -189,6 +189,8 @@ namespace DalbeTro.Tests
                 Assert.False(common.gameRunning);
                 Assert.Equal("Game Over", window.timeLeft.Text);
                 Assert.False(((ttButton)Ui.get(typeof(game), "newBoardButton")).visible);
+                // End then has no results of the aborted game to show
+                Program.toolbar(Program.tool.end);
                 Assert.Equal(options.gameTypes.franticGame, options.gameType);
             });
         }

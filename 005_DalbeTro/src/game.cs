@@ -1291,9 +1291,11 @@ namespace DalbeTro
             else
             {
                 getWords();
-                // No words fit the options: getWords has ended the game, so no round is shown.
+                // No words fit the options: getWords has ended the game, so no round is shown and
+                // End has no game to show.
                 if (!common.gameRunning)
                 {
+                    numberOfPlayers = 0;
                     return;
                 }
             }

@@ -127,6 +127,7 @@ namespace DalbeTro.Tests
                 Program.toolbar(Program.tool.start);
                 Assert.Contains("Unable to find word combination matching options.", Ui.messages);
                 Assert.False(common.gameRunning);
+                Program.toolbar(Program.tool.end);
             });
         }
 
