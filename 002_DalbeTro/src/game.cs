@@ -121,20 +121,14 @@ namespace DalbeTro
         // ---------------------------------
 
         /// <summary>
-        /// Ends the game when the options change under it (options has cleared gameRunning): Game
-        /// Over shows as after a finished game, the autosave is dropped, no score is offered and
-        /// the game is not recorded.
+        /// Ends the game when the options change under it, as a finished game ends (gameOver), but
+        /// with no score left on offer and without recording it.
         /// </summary>
         public static void abort()
         {
             noStats = true;
             clearttButtons();
-            common.gameMainWindow.letters.Visible = false;
-            common.gameMainWindow.status.Text = "Game Over";
-            common.gameMainWindow.status.Visible = true;
-            common.gameMainWindow.status.BringToFront();
-            autoSave.closeWrite();
-            autoSave.delete();
+            gameOver();
         }
 
         private static void animationDo(int fromRow, int fromCol, int toRow, int toCol, Char letter)
@@ -1227,6 +1221,7 @@ namespace DalbeTro
         public static void endGameClick() {
             if (common.gameRunning) {
                 gameOver();
+                results.show();
             } else {
                 // With no game running, results are shown only after at least one game has set the
                 // player count.
@@ -1244,7 +1239,6 @@ namespace DalbeTro
             // A finished game needs no resume, so the log is closed and deleted.
             autoSave.closeWrite();
             autoSave.delete();
-            results.show();
         }
 
         private static Bitmap getLetterBitmap(game.letterBitmaps letterBitmap) {
@@ -1795,6 +1789,7 @@ namespace DalbeTro
                 // end of game
                 ttRollDiceButton.visible = false;
                 gameOver();
+                results.show();
             } else {
                 startRound();
             }
