@@ -1857,6 +1857,10 @@ autoSave.closeWrite();
 return;
 }
 }
+// Each trial game is counted; past two the game is not set up or started, and the last game stays as it was.
+if (!registration.checkTrialVersion()){
+return;
+}
 common.gameRunning = false;
 common.gameMainWindow.gameClock.Enabled = false;
 secondsLeft = 0;
@@ -1880,10 +1884,7 @@ currentPlayer = 0;
 break;
 }
 setupNewGame();
-// Each trial game is counted; past two the game does not start.
-if (registration.checkTrialVersion()){
 startGame();
-}
 }
 
 private static void startNewBoard(){

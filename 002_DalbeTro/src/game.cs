@@ -122,12 +122,11 @@ namespace DalbeTro
 
         /// <summary>
         /// Ends the game when the options change under it, as a finished game ends (gameOver), but
-        /// with no score left on offer and without recording it.
+        /// without recording it.
         /// </summary>
         public static void abort()
         {
             noStats = true;
-            clearttButtons();
             gameOver();
         }
 
@@ -1232,6 +1231,8 @@ namespace DalbeTro
 
         private static void gameOver() {
             common.gameRunning = false;
+            // No score is left on offer on a finished board.
+            clearttButtons();
             common.gameMainWindow.letters.Visible = false;
             common.gameMainWindow.status.Text = "Game Over";
             common.gameMainWindow.status.Visible = true;

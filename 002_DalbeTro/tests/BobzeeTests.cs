@@ -111,6 +111,21 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void endingAGameLeavesNoScoreOnOffer()
+        {
+            Game.runAsTrial(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                ttButton chance = (ttButton)Ui.get(typeof(game), "ttChance");
+                Assert.True(chance.visible);
+                Ui.when(f => f is resultsForm, f => f.Close());
+                Program.toolbar(Program.tool.end);
+                Assert.Equal("Game Over", window.status.Text);
+                Assert.False(chance.visible);
+            });
+        }
+
+        [Fact]
         public void changingTheGameModeDuringAGameEndsIt()
         {
             Game.runAsTrial(window =>

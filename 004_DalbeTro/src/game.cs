@@ -1237,6 +1237,11 @@ namespace DalbeTro
                     return;
                 }
 
+            // Each trial game is counted; past the limit the game is not set up or started, and
+            // the last game stays as it was.
+            if (!registration.checkTrialVersion())
+                return;
+
             common.gameRunning = false;
             common.gameMainWindow.gameClock.Enabled = false;
             secondsLeft = 0;
@@ -1251,11 +1256,6 @@ namespace DalbeTro
             }
 
             setupNewGame();
-
-            // Each trial game is counted; past the limit a word is set up but the game is not
-            // started.
-            if (!registration.checkTrialVersion())
-                return;
             
             startGame();
         }

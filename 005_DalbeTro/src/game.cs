@@ -1204,6 +1204,12 @@ namespace DalbeTro
                     }
                 }
             }
+            // Each trial game is counted; past the limit the game is not set up or started, and
+            // the last game stays as it was.
+            if (!registration.checkTrialVersion())
+            {
+                return;
+            }
             common.gameRunning = false;
             switch (options.gameMode)
             {
@@ -1237,18 +1243,7 @@ namespace DalbeTro
                 // A resumed game is marked so it is left out of statistics.
                 noStats = true;
             }
-            if (registration.trialVersion)
-            {
-                // Each trial game is counted; past the limit the game is not started.
-                if (registration.checkTrialVersion())
-                {
-                    startGame();
-                }
-            }
-            else
-            {
-                startGame();
-            }
+            startGame();
         }
         private static void startRound()
         {
