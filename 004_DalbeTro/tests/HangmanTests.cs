@@ -209,25 +209,11 @@ namespace DalbeTro.Tests
         [Fact]
         public void theTrialEndsAfterTwoGames()
         {
-            string dat = Path.Combine(Path.GetDirectoryName(typeof(HangmanTests).Assembly.Location), "Hangman.dat");
             Program.run(window =>
             {
                 Assert.True(registration.trialVersion);
                 registration.trialVersionGameCount = 0;
-                Ui.when(f => f is resultsForm, f => f.Close());
-                for (int i = 0; i < 2; i++)
-                {
-                    Program.toolbar(Program.tool.start);
-                    Assert.True(common.gameRunning);
-                    Program.toolbar(Program.tool.end);
-                    Ui.when(f => f is resultsForm, f => f.Close());
-                }
-                byte[] recorded = File.ReadAllBytes(dat);
-                Program.toolbar(Program.tool.start);
-                Assert.False(common.gameRunning);
-                // End shows the last game again and records nothing more
-                Program.toolbar(Program.tool.end);
-                Assert.Equal(recorded, File.ReadAllBytes(dat));
+                Game.twoGamesThenARefusedOneRecordsNothingMore();
             });
             Assert.Contains(Ui.messages, m => m.StartsWith("The trial version of Hangman is limited to only 2 games."));
         }

@@ -152,24 +152,7 @@ namespace DalbeTro.Tests
         [Fact]
         public void theTrialEndsAfterTwoGames()
         {
-            string dat = Path.Combine(Path.GetDirectoryName(typeof(ScrambleTests).Assembly.Location), "Scramble.dat");
-            Game.runAsTrial(window =>
-            {
-                for (int i = 0; i < 2; i++)
-                {
-                    Program.toolbar(Program.tool.start);
-                    Assert.True(common.gameRunning);
-                    Ui.when(f => f is resultsForm, f => f.Close());
-                    Program.toolbar(Program.tool.end);
-                }
-                byte[] recorded = File.ReadAllBytes(dat);
-                Program.toolbar(Program.tool.start);
-                Assert.False(common.gameRunning);
-                // End shows the last game again and records nothing more
-                Ui.when(f => f is resultsForm, f => f.Close());
-                Program.toolbar(Program.tool.end);
-                Assert.Equal(recorded, File.ReadAllBytes(dat));
-            });
+            Game.runAsTrial(window => Game.twoGamesThenARefusedOneRecordsNothingMore());
             Assert.Contains(Ui.messages, m => m.StartsWith("The trial version of Scramble is limited to only 2 games."));
         }
     }

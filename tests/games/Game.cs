@@ -1,6 +1,8 @@
 // Test helper shared by the games' tests (FreeDict has no games, registration or trial).
 using System;
+using System.IO;
 using Microsoft.Win32;
+using Xunit;
 
 namespace DalbeTro.Tests
 {
@@ -18,6 +20,28 @@ namespace DalbeTro.Tests
         public static void runAsTrial(Action<mainWindow> job)
         {
             Program.run(job, () => Ui.when(f => f is registrationForm, f => ((registrationForm)f).trialButton.click()));
+        }
+
+        /// <summary>
+        /// Plays a trial's two games through End; then Start is refused and no game runs, and End
+        /// shows the last game again without recording it in the statistics file.
+        /// </summary>
+        public static void twoGamesThenARefusedOneRecordsNothingMore()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                Program.toolbar(Program.tool.start);
+                Assert.True(common.gameRunning);
+                Ui.when(f => f is resultsForm, f => f.Close());
+                Program.toolbar(Program.tool.end);
+            }
+            string dat = Path.Combine(common.gameFolder, common.gameName) + ".dat";
+            byte[] recorded = File.ReadAllBytes(dat);
+            Program.toolbar(Program.tool.start);
+            Assert.False(common.gameRunning);
+            Ui.when(f => f is resultsForm, f => f.Close());
+            Program.toolbar(Program.tool.end);
+            Assert.Equal(recorded, File.ReadAllBytes(dat));
         }
     }
 }
