@@ -127,7 +127,7 @@ internal struct autoSave
 		// Returns false without opening anything when writing is in progress or when no save file
 		// exists.
 		if (outputOpen) return false;
-		inputOpen = false;
+		closeRead();
 		if (!File.Exists(fileName)) return false;
 		// inputOpen is set only after the StreamReader is created, so a failed open leaves it
 		// false.

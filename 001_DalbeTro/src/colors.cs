@@ -450,7 +450,7 @@ namespace DalbeTro
                       // useTheme runs first so the colour names match the new theme. The checks
                       // below then only flag combos that differ from it, which is the case for a
                       // custom set.
-                      if (myColorsPrompt.themeCombo.SelectedItem.ToString()!=theme)
+                      if (myColorsPrompt.themeCombo.SelectedItem.ToString()!=oldTheme)
                       {
                               changesFound=true;
                               theme=myColorsPrompt.themeCombo.SelectedItem.ToString();
@@ -552,9 +552,10 @@ namespace DalbeTro
       public static void foreColorChanged(object sender)
       {
               // setFormForeColor also recolours the die preview label, because it is a Label on
-              // the form. Its colour is therefore set again on the next line.
+              // the form. Its die text colour is therefore kept and set again afterwards.
+              Color dieText=myColorsPrompt.dieBackLabel.ForeColor;
               setFormForeColor(myColorsPrompt,fromName(myColorsPrompt.foreColorCombo.SelectedItem.ToString()));
-              myColorsPrompt.dieBackLabel.ForeColor=Color.Black;
+              myColorsPrompt.dieBackLabel.ForeColor=dieText;
       }
 
       public static void buttonBackChanged(object sender)

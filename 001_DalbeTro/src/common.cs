@@ -58,8 +58,8 @@ internal struct common
 	//--------------------------------------------------------------------------------------------
 		{
 		// OpenSubKey returns null when the key does not exist, so a game that has never saved a
-		// setting gets null rather than an exception.
-		RegistryKey myKey = Registry.CurrentUser.OpenSubKey(registry);
+		// setting gets null rather than an exception. The key is closed on every return.
+		using (RegistryKey myKey = Registry.CurrentUser.OpenSubKey(registry))
 		if (myKey != null)
 			{
 			Object theValue = myKey.GetValue(name);
@@ -119,8 +119,8 @@ internal struct common
 			    statusWindow.netVersion.Text =
 			        (".Net CF version=" + System.Environment.Version.Major.ToString() + "."
 			        + System.Environment.Version.Minor.ToString() + "."
-			        + System.Environment.Version.Revision.ToString() + "."
-			        + System.Environment.Version.Build.ToString());
+			        + System.Environment.Version.Build.ToString() + "."
+			        + System.Environment.Version.Revision.ToString());
 			    // The recommendation appears for versions below 2, and for 2.0 with a build below
 			    // 7045.
 			    if (System.Environment.Version.Major < 2
@@ -519,18 +519,19 @@ internal struct common
         //-----------------------------------------------------------------------------
         {
         // The size grows by one point until the text plus a 1-pixel margin exceeds either the
-        // width or the height. The last size that fitted is returned.
+        // width or the height. The last size that fitted is returned, and size 1 when none fits.
         int fontSize = 1;
         while (true)
             {
             // A new Font is created on each step, using the main window's font family.
             Font wordFont = new Font(gameMainWindow.Font.Name, fontSize, FontStyle.Regular);
             SizeF textSize = g.MeasureString(letters, wordFont);
+            wordFont.Dispose();
             if (textSize.Width + 1.0 > (float)width || textSize.Height + 1.0 > (float)height)
                 break;
             fontSize++;
             }
-        return new Font(gameMainWindow.Font.Name, fontSize - 1, FontStyle.Regular);
+        return new Font(gameMainWindow.Font.Name, Math.Max(fontSize - 1, 1), FontStyle.Regular);
         }
     //--------------------------------------------------------------------------------------------
 	//TimeString - Convert seconds to a nice time string m:ss

@@ -90,19 +90,20 @@ namespace DalbeTro
 			if (wordLength <= 8)
 				return words[0] == (wordMasks[wordLength] & dictionary.dictArray[index]);
 			
-			// Lengths 9 to 14 spill into the second int, with wordLength-8 picking its mask.
+			// Lengths 9 to 14 spill into the second int, whose letters start at mask 3 as the first
+			// int's do, so wordLength-6 picks its mask (and wordLength-12 in the third int).
 			if (wordLength <= 14)
 			{
 				if (words[0] != dictionary.dictArray[index])
 					return false;
-				return words[1] == (wordMasks[wordLength-8] & dictionary.dictArray[index+1]);
+				return words[1] == (wordMasks[wordLength-6] & dictionary.dictArray[index+1]);
 			}
 			
 			if (words[0] != dictionary.dictArray[index])
 				return false;
 			if (words[1] != dictionary.dictArray[index+1])
 				return false;
-			return words[2] == (wordMasks[wordLength-14] & dictionary.dictArray[index+2]);
+			return words[2] == (wordMasks[wordLength-12] & dictionary.dictArray[index+2]);
 		}
 	}
 }

@@ -260,11 +260,11 @@ namespace DalbeTro
 				index = dictIndex[i, j];
 				j = dictArray[index];
 				// A two-letter word encodes as the single int 0. That sorts before every other
-				// entry, so it can only be the first entry. If the block exists at all, longer
-				// words start with these two letters.
+				// entry, so it can only be the first entry. Longer words start with these two
+				// letters unless that word is all the block holds.
 				if (word.length == 2)
 				{
-					startsWords = true;
+					startsWords = dictArray[index] != 1 || dictArray[index + 1] != 0;
 					startsIndex = 0;
 					return dictArray[index + 1] == 0;
 				}
@@ -317,6 +317,8 @@ namespace DalbeTro
 			// see whether a load failed.
 			dictMax = -1;	// indicating no words
 			countWordsByLength = true;
+			// The append fast path of addWord refers to the last block of the old words.
+			lastWordAtEnd = false;
 		}
 
 		static void clearStatus()
@@ -872,7 +874,7 @@ namespace DalbeTro
 		/// </summary>
 		public static void readBinaryDictionary(string dictName, out string fileName)
 		{
-			FileStream myFileStream;
+			FileStream myFileStream = null;
 			BinaryReader myFileReader;
 			int formatVersion;
 			byte[] bytes = new byte[100000];
@@ -943,6 +945,8 @@ namespace DalbeTro
 				}
 				catch (Exception)
 				{
+					if (myFileStream != null)
+						myFileStream.Close();
 					clearDictionary();
 					MessageBox.Show("Error when reading dictionary file, dictionary has been cleared.");
 				}
@@ -1202,7 +1206,7 @@ namespace DalbeTro
 
 			index1 = word[0] - 'a';
 			index2 = word[1] - 'a';
-			if (dictIndex[index1, index2] == -1)
+			if (index1 < 0 || index1 >= 26 || index2 < 0 || index2 >= 26 || dictIndex[index1, index2] == -1)
 				return;
 
 			prefix = word.Substring(0, 2) + "...";
@@ -1367,17 +1371,18 @@ namespace DalbeTro
 		#region Method useDictionaryClick called to read alternate dictionary
 
 		/// <summary>
-		/// Offers to save the current dictionary before switching. modified is cleared because the
-		/// newly loaded file is unchanged.
+		/// Offers to save the current dictionary before switching. modified is cleared before the
+		/// load, so only a version 2 file, which the reader marks to be saved in the new format,
+		/// leaves it set.
 		/// </summary>
 		static void useDictionaryClick(object sender, System.EventArgs e)
 		{
 			clearStatus();
 			update();
+			modified = false;
 			readBinaryDictionary(((MenuItem)sender).Text, out dictionaryFileName);
 			initializeDisplay();
 			changed = true;
-			modified = false;
 			MessageBox.Show("Note -- to change the dictionary loaded when " + 
 				common.gameName + " starts, change the Dictionary setting in the Options window.");
 			initializeUseDictionaries();
@@ -1611,10 +1616,12 @@ namespace DalbeTro
 				return;
 			}
 			myDictionaryEditor.wordList.SelectedNode = null;
-			if (removeWord(myDictionaryEditor.newWord.Text))
+			// Only a word that addWord could have stored, 2 to 16 letters a to z, is looked for.
+			string word = myDictionaryEditor.newWord.Text.ToLower();
+			if (System.Text.RegularExpressions.Regex.IsMatch(word, "^[a-z]{2,16}$") && removeWord(word))
 			{
 				myDictionaryEditor.wordCount.Text = numberOfWords.ToString() + " words";
-				updateWordList(false, myDictionaryEditor.newWord.Text);
+				updateWordList(false, word);
 				// The text box is cleared first: its TextChanged clears the status.
 				string removedWord = myDictionaryEditor.newWord.Text;
 				myDictionaryEditor.newWord.Text = "";
@@ -1773,7 +1780,7 @@ namespace DalbeTro
 
 		public static void menuSave()
 		{
-			if (isReservedDictionaryName(dictionaryFileName) &&
+			if (dictionaryFileName != dictionaryFileUnnamed && isReservedDictionaryName(dictionaryFileName) &&
 				DialogResult.No == MessageBox.Show("'" + Path.GetFileNameWithoutExtension(dictionaryFileName) +
 				"' is one of the provided dictionaries.  Changes to this dictionary could be lost during a re-install.  " +
 				"It is recommended you save your changes into a different dictionary.  Do you want to overwrite the " +
@@ -1955,6 +1962,10 @@ namespace DalbeTro
 						indexedK = 0;
 					}
 				}
+				// Coming back to the start at the first word of its prefix happens here, not in
+				// the while test above.
+				if (indexedI == indexedIStart && indexedJ == indexedJStart && indexedK == indexedKStart)
+					break;
 				indexedKIncrement = decodeWord(indexedI, indexedJ, indexedK + indexedDictArrayIndex, indexedWord);
 				if (indexedWord.length >= minLength && indexedWord.length <= maxLength)
 					return;

@@ -40,7 +40,6 @@ private static int highlightLetters;
 public static string name = "Bobbage";
 public static bool noStats = false;
 private static bool autoSaveGame = false;
-private static int numEnteredWords = 0;
 public static int numPlayers = 0;
 private static string letters;
 private static bool needRedraw;
@@ -663,7 +662,7 @@ checkBoard(x,y-1);
 if(x > 0 && gameBoard[x-1,y] != ' ' && !gameBoardCheck[x-1,y]){
 checkBoard(x-1,y);
 }
-if( y < diceRow - 1 && gameBoard[x,y+1] != ' ' && !gameBoardCheck[x,y+1]){checkBoard(x,y+1);}
+if( y < diceRow - 2 && gameBoard[x,y+1] != ' ' && !gameBoardCheck[x,y+1]){checkBoard(x,y+1);}
 if(x < boardSize - 1 && gameBoard[x+1,y] != ' ' && !gameBoardCheck[x+1,y]){checkBoard(x+1,y);}
 }
 
@@ -908,7 +907,7 @@ g.FillRectangle(foreBrush,0,(hh / 2)+1,gridSpacing-3,hh);
 for(x=0;x<b.Width;x++){
 for(y=0;y<b.Height;y++){
 System.Drawing.Color pixel = b.GetPixel(x,y);
-if (pixel.ToArgb() != common.gameMainWindow.BackColor.ToArgb()){
+if (pixel.ToArgb() != backColor.ToArgb()){
 // Each channel is shifted by a random -10..+9 and clamped to 0..255, giving the die a textured
 // look.
 r = System.Math.Max(0,System.Math.Min(255,pixel.R + random.Next(20) - 10));
@@ -988,7 +987,7 @@ dieBitmap = dieBitmapNormal;
 }
 }
 rect = new System.Drawing.Rectangle(x + 1, y + 1, gridSpacing - 2, gridSpacing - 2);
-g.FillRectangle(new System.Drawing.SolidBrush(backColor), rect);
+using (System.Drawing.SolidBrush backBrush = new System.Drawing.SolidBrush(backColor)){g.FillRectangle(backBrush, rect);}
 if (letter != ' '){
 g.DrawImage(dieBitmap,x+1,y+1);
 size = g.MeasureString(letter.ToString(),gameFont);
@@ -1038,7 +1037,7 @@ results.show();
 
 public static void gameBoardMouseDown(int x, int y){
 if (!common.gameRunning){return;}
-autoSaveLogEvent(logEventTypes.gameBoardMouseDown, x.ToString("D4") + y.ToString("D4"));
+autoSaveLogEvent(logEventTypes.gameBoardMouseDown, x.ToString("0000;-000") + y.ToString("0000;-000"));
 gameMouseDown = true;
 gameMouseDrag = false;
 boardClick(x,y);
@@ -1066,7 +1065,7 @@ boardY = boardPosition(y);
 // moment, and later moves are not needed to replay the drop.
 if (boardX != selectedBoardX || boardY != selectedBoardY){
 gameMouseDrag = true;
-autoSaveLogEvent(logEventTypes.gameBoardMouseMove, x.ToString("D4") + y.ToString("D4"));
+autoSaveLogEvent(logEventTypes.gameBoardMouseMove, x.ToString("0000;-000") + y.ToString("0000;-000"));
 animationStart(selectedBoardX, selectedBoardY, gameBoard[selectedBoardX, selectedBoardY]);
 displayLetter(gameGraphics,selectedBoardX, selectedBoardY, ' ', false);
 common.gameMainWindow.animation.Left = common.gameMainWindow.gameBoard.Left + x - gridSpacingHalf;
@@ -1080,7 +1079,7 @@ gameMouseDown = false;
 }
 
 public static void gameBoardMouseUp(int x, int y){
-autoSaveLogEvent(logEventTypes.gameBoardMouseUp, x.ToString("D4") + y.ToString("D4"));
+autoSaveLogEvent(logEventTypes.gameBoardMouseUp, x.ToString("0000;-000") + y.ToString("0000;-000"));
 if (!common.gameRunning){gameMouseDrag = false;}
 gameMouseDown = false;
 if (gameMouseDrag){
@@ -1703,7 +1702,7 @@ numVowels = 0;
 maxValue = calculateLetterValues(letters);
 for (x = 0; x < letters.Length; x++){
 letter = letters[x];
-if ("?EAEIOUY".IndexOf(letter) >= 0){numVowels++;}
+if ("?#AEIOUY".IndexOf(letter) >= 0){numVowels++;}
 }
 validVowels = numVowels >= options.minVowelsLimit && numVowels <= options.maxVowelsLimit;
 validLetters = maxValue >= options.minLetterValuesLimit && maxValue <= options.maxLetterValuesLimit;
@@ -1850,7 +1849,7 @@ public static void startGameClick(){
 if ((options.gameMode == options.gameModes.host) || (options.gameMode == options.gameModes.client)){
 return;
 }
-if (common.gameRunning && numEnteredWords != 0){
+if (common.gameRunning){
 if (System.Windows.Forms.DialogResult.Yes != System.Windows.Forms.MessageBox.Show("Are you sure you want to abort the current game, and start a new one?",common.gameName,System.Windows.Forms.MessageBoxButtons.YesNo,System.Windows.Forms.MessageBoxIcon.Question,System.Windows.Forms.MessageBoxDefaultButton.Button2)){
 autoSave.closeRead();
 autoSave.closeWrite();

@@ -190,6 +190,7 @@ namespace DalbeTro
 			
 			// causes program to wait until dialog is closed
 			myHighScoresForm.ShowDialog();
+			myHighScoresForm.Dispose();
 
 			// display previous form
 			myResultsForm.Visible = true;

@@ -26,8 +26,8 @@ public class myString
 		)
 	//-----------------------------------------------------------------------------------------------
 		{
-		// Capacity is fixed here. append, fromString and copy never grow the array, so the
-		// capacity must cover the longest value ever assigned.
+		// Capacity is fixed here. append and fromString never grow the array, so the capacity
+		// must cover the longest value they assign; copy grows it as needed.
 		chars = new char[Math.Max(size, minSize)];
 		length = 0;
 		}
@@ -342,8 +342,8 @@ public class myString
 		//---------------------------------------------------------------------------------------------
 		public override bool Equals(object obj)
 			{
-			// The cast throws for an object that is not a myString.
-			if (this == (myString)obj) return true;
+			// Null and an object of another type are not equal to a myString.
+			if (obj is myString && this == (myString)obj) return true;
 			else return false;
 			}
 		//---------------------------------------------------------------------------------------------
@@ -488,7 +488,9 @@ public class myString
 		)
 	//-----------------------------------------------------------------------------------------------
 		{
-		// The destination buffer must be at least inString.length long.
+		// A destination buffer shorter than inString.length is replaced by one that fits.
+		if (chars.Length < inString.length)
+			chars = new char[inString.length];
 		for (int i=0; i < inString.length; i++)
 			chars[i] = inString.chars[i];
 		length = inString.length;

@@ -169,13 +169,14 @@ namespace DalbeTro
                 highScoresButton.visible = true;
                 return;
             }
-            // Only Normal mode games are recorded. Other modes leave stats and the high scores
-            // button untouched.
+            // Only Normal mode games are recorded. Other modes only load the list, so the high
+            // scores button has one to show.
+            values = new int[1] { 0 };
             if (options.gameMode != options.gameModes.singlePlayer)
             {
+                stats = new statistics(options.version, options.values(), 50, values.GetUpperBound(0) + 1, 5);
                 return;
             }
-            values = new int[1] { 0 };
             stats = new statistics(options.version, options.values(), 50, values.GetUpperBound(0) + 1, 5);
             // Get the date (month/day/year)
             int date = DateTime.Now.Month * 1000000 + DateTime.Now.Day * 10000 + DateTime.Now.Year;
@@ -547,9 +548,10 @@ namespace DalbeTro
                         letters[xLoc, yLoc].Click += lettersClick;
                     }
                     bool inUse = xLoc < boardSize && yLoc < boardSize;
-                    // Cells are moved only when their width changes, so redrawing a board of the
-                    // same size keeps the layout.
-                    if (inUse && letters[xLoc, yLoc].Width != gameBoardWidth)
+                    // Cells are moved only when their size or place changes, so redrawing a board
+                    // of the same size keeps the layout.
+                    if (inUse && (letters[xLoc, yLoc].Width != gameBoardWidth || letters[xLoc, yLoc].Height != gameBoardHeight
+                        || letters[xLoc, yLoc].Left != gameBoardLeft + gameBoardWidth * xLoc || letters[xLoc, yLoc].Top != gameBoardTop + gameBoardHeight * yLoc))
                     {
                         letters[xLoc, yLoc].Left = gameBoardLeft + gameBoardWidth * xLoc;
                         letters[xLoc, yLoc].Top = gameBoardTop + gameBoardHeight * yLoc;

@@ -105,9 +105,11 @@ public class statistics
 		     }
 		  catch
 		     {
-		     // A truncated or corrupt file falls back to defaults, but the file itself is kept.
+		     // A truncated or corrupt file falls back to defaults and is deleted, as a file of
+		     // another version is, so update writes a new file instead of adding to the broken one.
 		     myReader.Close();
 		     myStream.Close();
+		     File.Delete(statisticsFileName);
 		     numLastScores = numLastScoresDefault;
 		     numScoresPerList = numScoresPerListDefault;
 		     numOptions = 0;

@@ -49,6 +49,7 @@ namespace DalbeTro {
 			// Raising closing first turns any cancel during this Close into a no-op.
 			closing = true;
             myTextPromptForm.Close();
+            myTextPromptForm.Dispose();
 			closing = false;
             return answer;
         }

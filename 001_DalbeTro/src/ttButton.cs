@@ -463,6 +463,8 @@ namespace DalbeTro
         {
             if (_width != 0 && _height != 0)
             {
+                // The old buffer is freed; a button made with a zero size has none yet.
+                if (g != null) { g.Dispose(); bitmapButton.Dispose(); }
                 bitmapButton = new Bitmap(_width, _height);
                 g = Graphics.FromImage(bitmapButton);
                 newButton.Image = bitmapButton;
@@ -1028,6 +1030,8 @@ namespace DalbeTro
             }
             if (_flashCount <= 0)
             {
+                // A flash that has run its count is over, so the next request starts a new one.
+                _flashing = false;
                 if (hoverCount <= 0)
                 {
                     timer.Enabled = false;

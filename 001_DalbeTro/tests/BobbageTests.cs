@@ -56,7 +56,7 @@ namespace DalbeTro.Tests
                 Assert.True(common.gameRunning);
                 string letters = tray();
                 Assert.Equal(options.numberOfLetters, letters.Length);
-                Assert.InRange(letters.Count(c => "?EAEIOUY".IndexOf(c) >= 0), options.minVowelsLimit, options.maxVowelsLimit);
+                Assert.InRange(letters.Count(c => "?#AEIOUY".IndexOf(c) >= 0), options.minVowelsLimit, options.maxVowelsLimit);
                 Assert.InRange(letters.Sum(c => dice.letterScore(c)), options.minLetterValuesLimit, options.maxLetterValuesLimit);
                 Assert.True(letters.Count(c => c == '?') <= 1 && letters.Count(c => c == '#') <= 1);
                 int before = game.secondsLeft;
@@ -118,6 +118,62 @@ namespace DalbeTro.Tests
                 Assert.Equal(1, game.player[0].numBoards);
                 Assert.Equal(' ', board[6, 5]);
                 Assert.Equal(' ', board[4, 0]);
+            });
+        }
+
+        [Fact]
+        public void lettersInTheLastRowAreNotJoinedThroughTheTrayBelow()
+        {
+            Game.runAsTrial(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                int trayRow = diceRow - 1;
+                int x = Enumerable.Range(0, size - 2).First(i => board[i, trayRow] != ' ' && board[i + 1, trayRow] != ' ' && board[i + 2, trayRow] != ' ');
+                var dice = Enumerable.Range(trayRow * size, (size - trayRow) * size).Select(i => new { x = i % size, y = i / size })
+                    .Where(d => board[d.x, d.y] != ' ' && !(d.y == trayRow && d.x >= x && d.x <= x + 2)).Take(2).ToArray();
+                tap(window, dice[0].x, dice[0].y);
+                tap(window, x, trayRow - 1);
+                tap(window, dice[1].x, dice[1].y);
+                tap(window, x + 2, trayRow - 1);
+                Ui.tap(Ui.get(typeof(game), "checkButton"));
+                Assert.Contains("Your game board is invalid.  All letters must be connected.", Ui.messages);
+            });
+        }
+
+        [Fact]
+        public void startingAGameWhileOneRunsAsksFirst()
+        {
+            Game.runAsTrial(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                string letters = tray();
+                bool asked = false;
+                Ui.when(f => (Ui.message(f) ?? "").Contains("abort the current game"), f => { asked = true; Ui.close(f, DialogResult.No); });
+                Program.toolbar(Program.tool.start);
+                Assert.True(asked);
+                Assert.True(common.gameRunning);
+                Assert.Equal(letters, tray());
+            });
+        }
+
+        [Fact]
+        public void wordsLongerThanOneIntStartLongerWords()
+        {
+            Game.runAsTrial(window => Game.longStartsStartLongerWords());
+        }
+
+        [Fact]
+        public void aButtonFlashesAgainAfterItsFlashesRunOut()
+        {
+            Game.runAsTrial(window =>
+            {
+                var button = (ttButton)Ui.get(typeof(game), "newBoardButton");
+                Game.flashRunsOut(button);
+                button.flashing = true;
+                Assert.True(button.flashing);
+                // a square too small for any text still gets the smallest font
+                using (var g = window.CreateGraphics())
+                    Assert.Equal(1, common.scaledFont(g, "X", 1, 1).Size);
             });
         }
 

@@ -1193,6 +1193,8 @@ namespace DalbeTro
                 // passed.
                 g.DrawImage(letterBitmapEmpty, (letter.x + 1), (letter.y + 1));
             }
+            fill.Dispose();
+            scoreFill.Dispose();
             pb.Invalidate();
         }
 
@@ -1317,6 +1319,8 @@ namespace DalbeTro
             gameFontItalic = new Font(gameFont.Name, gameFont.Size, System.Drawing.FontStyle.Italic);
             letterScoreFont = common.scaledFont(letterGraphicsNormal, "X", ((common.platform.PC) ? ((30 * letterSize) / 100) : ((40 * letterSize) / 100)), ((common.platform.PC) ? ((30 * letterSize) / 100) : (40 * letterSize) / 100));
             letterScoreFont = new Font(letterScoreFont.Name, letterScoreFont.Size, FontStyle.Bold);
+            // The picture box of an earlier layout leaves the window.
+            if (animation != null) animation.Dispose();
             animation = new PictureBox();
             animation.Width = letterSize;
             animation.Height = letterSize;

@@ -176,6 +176,7 @@ namespace DalbeTro
       // ShowDialog blocks until the form closes. The results form is then restored whichever way
       // it closed.
       myHighScoresForm.ShowDialog();
+      myHighScoresForm.Dispose();
 
       myResultsForm.Visible = true;
       myResultsForm.BringToFront();

@@ -191,10 +191,11 @@ namespace DalbeTro
                 highScoresButton.visible = true;
                 return;
             }
-            // Non-regular modes leave stats unset and the button as it was.
+            // Non-regular modes only load the list, so the high scores button has one to show.
             if (options.gameMode != options.gameModes.singlePlayer)
             {
                 // only store stats for regular games
+                stats = new statistics(options.version, options.values(), 50, scores.GetUpperBound(0) + 1, 5);
                 return;
             }
             
@@ -367,6 +368,7 @@ namespace DalbeTro
             }
             // Blocks until the form is closed by OK, New Game or the system.
             myResultsForm.ShowDialog();
+            myResultsForm.Dispose();
             common.gameMainWindow.Visible = true;
             common.gameMainWindow.BringToFront();
             common.gameMainWindow.Refresh();

@@ -384,6 +384,7 @@ namespace DalbeTro {
 		private void changeSize() {
 			// Delete the current off-screen bitmap, create another one
 			if ((_width != 0) && (_height != 0)) {
+				if (g != null) { g.Dispose(); bitmapButton.Dispose(); }
 				bitmapButton = new Bitmap(_width, _height);  // Create an off-screen
 						// bitmap to draw the control on, she can be bit-mapped
 						// onto the screen in its entirety
@@ -775,6 +776,9 @@ namespace DalbeTro {
 				if (hoverCount == 0)
 					hoverDisplay();
 			}
+			// A flash that has run its count is over, so the next request starts a new one.
+			if (_flashCount <= 0)
+				_flashing = false;
 			// The timer is shared by flashing and hover, so it stops only when both counters have
 			// run out.
 			if ((_flashCount <= 0) && (hoverCount <= 0))

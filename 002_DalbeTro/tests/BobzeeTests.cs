@@ -145,6 +145,19 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void aColourChangeRedrawsTheDiceInPlaceAndABonusFlashesAgain()
+        {
+            Game.runAsTrial(window =>
+            {
+                Program.toolbar(Program.tool.start);
+                int controls = window.Controls.Count;
+                game.colorsChanged();
+                Assert.Equal(controls, window.Controls.Count);
+                Game.flashRunsOut((ttButton)Ui.get(typeof(game), "ttVowels"));
+            });
+        }
+
+        [Fact]
         public void theTrialEndsAfterTwoGames()
         {
             Game.runAsTrial(window =>

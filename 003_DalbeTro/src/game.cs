@@ -64,9 +64,9 @@ namespace DalbeTro {
                 if (regInstallFolder != null)
                 {
                     installFolder = regInstallFolder;
-                    string[] files = System.IO.Directory.GetFiles(installFolder, "*.dct");
-                    // A registry folder with no .dct files falls back to the game folder, so a
-                    // stale registry entry cannot hide a local definitions file.
+                    string[] files = System.IO.Directory.Exists(installFolder) ? System.IO.Directory.GetFiles(installFolder, "*.dct") : new string[0];
+                    // A registry folder that is gone or has no .dct files falls back to the game
+                    // folder, so a stale registry entry cannot hide a local definitions file.
                     if (files.Length == 0) // doesn't look like install folder from reg is correct
                         installFolder = common.gameFolder;
                 }

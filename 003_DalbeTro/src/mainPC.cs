@@ -298,14 +298,13 @@ namespace DalbeTro
 
 		//---------------------------------------------------------------------------------------//
 		private void inputPanelEnableChanged(object sender, System.EventArgs e)	{
-			// When the on-screen keyboard opens, its height is remembered so the same amount can
-			// be given back when it closes.
+			// When the on-screen keyboard opens and the controls move up, its height is remembered
+			// so the same amount can be given back when it closes.
 			if (inputPanel.Enabled) {
-				inputPanelHeight = inputPanel.Bounds.Height;
-				
 				// The controls move up only if the keyboard would otherwise cover the text box.
 				if (newWord.Bottom>inputPanel.VisibleDesktop.Bottom)
 				{
+					inputPanelHeight = inputPanel.Bounds.Height;
 					wordList.Height -= inputPanelHeight;
 					newWord.Top -= inputPanelHeight;
 					game.defineButton.top -= inputPanelHeight;
@@ -419,7 +418,8 @@ namespace DalbeTro
 		//-------------------------------------------------------------------------------------------//
 		public static string getRegValue(string registry, string name)
 		{
-			RegistryKey rk = Registry.CurrentUser.OpenSubKey(registry);
+			// The key is closed on every return.
+			using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(registry)) {
 			// A missing key and a missing value both give null, so callers cannot tell them apart.
 			if (rk==null) return null;
 
@@ -438,6 +438,7 @@ namespace DalbeTro
 				return regString.Substring(0,regString.IndexOf('\x0'));	 
 			}
 			return null;
+			}
 		}
 		
 		//-------------------------------------------------------------------------------------------//
@@ -797,16 +798,17 @@ namespace DalbeTro
 		//---------------------------------------------------------------------------------------------//
 		public static Font scaledFont(Graphics g, string letters, int width, int height) {
 			// The font grows one point at a time until the text plus one pixel no longer fits,
-			// then the last fitting size is returned; if even size 1 is too large, size 0 is
-			// requested.
+			// then the last fitting size is returned; if even size 1 is too large, size 1 is
+			// returned.
 			int	fontSize = 1;
 			do {
 				Font newFont = new Font(gameMainWindow.Font.Name,fontSize,FontStyle.Regular);
 				SizeF size = g.MeasureString(letters,newFont);
+				newFont.Dispose();
 				if ((size.Width+1)>width || (size.Height+1)>height) break;
 				fontSize++;
 			} while(true);
-			return new Font(gameMainWindow.Font.Name,fontSize-1,FontStyle.Regular);
+			return new Font(gameMainWindow.Font.Name,Math.Max(fontSize-1,1),FontStyle.Regular);
 		}
 						
 		//---------------------------------------------------------------------------------------------//

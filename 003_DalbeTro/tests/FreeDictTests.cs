@@ -41,6 +41,22 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void aDictionariesFolderThatIsGoneLeavesTheDefinitionsBesideTheProgram()
+        {
+            var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\DalbeTro_Dictionaries");
+            key.SetValue("InstallDir", Path.Combine(Path.GetTempPath(), "removed dictionaries kit"));
+            try
+            {
+                Program.run(window => Assert.Equal(15, window.wordList.Nodes.Count));
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\DalbeTro_Dictionaries");
+            }
+            Assert.Empty(Ui.messages);
+        }
+
+        [Fact]
         public void loadListsOnePrefixNodePerTwoLetters()
         {
             Program.run(window =>

@@ -150,6 +150,7 @@ internal struct highScores
         // The results form is shown again here as well as in okClick, because the dialog can be
         // closed without pressing OK.
         myHighScoresForm.ShowDialog();
+        myHighScoresForm.Dispose();
         myResultsForm.Visible = true;
         myResultsForm.BringToFront();
         myResultsForm.Refresh();

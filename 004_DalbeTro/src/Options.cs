@@ -71,8 +71,7 @@ public struct options
         myOptionsForm.gameModeCombo.Items.Clear();
         myOptionsForm.gameModeCombo.Items.Add("Single Player");
         myOptionsForm.gameModeCombo.Items.Add("Two Player");
-        // Only the first two modes are listed, so a stored client or host value has no matching
-        // item here.
+        // Only the first two modes are listed; initialize takes no stored client or host value.
         myOptionsForm.gameModeCombo.SelectedIndex = (int)gameMode;
 
         myOptionsForm.gameTimeCombo.Items.Clear();
@@ -219,7 +218,8 @@ public struct options
         if (registryValue != null)
             {
             intValue = int.Parse(registryValue);
-            if (Enum.IsDefined(typeof(gameModes), intValue))
+            // Only the modes that the options dialog lists are taken.
+            if (Enum.IsDefined(typeof(gameModes), intValue) && intValue <= (int)gameModes.twoPlayer)
                 {
                 gameMode = (gameModes)int.Parse(registryValue);
                 }

@@ -702,7 +702,8 @@ namespace DalbeTro
             // Decide what font to use
             gameFont = common.scaledFont(letterGraphicsNormal, "X", letterSize, letterSize);
 
-            // Initialize animation
+            // Initialize animation; the picture box of an earlier layout leaves the window.
+            if (animation != null) animation.Dispose();
             animation = new PictureBox();
             animation.Width = letterSize;
             animation.Height = letterSize;
@@ -768,6 +769,7 @@ namespace DalbeTro
                     }
                 }
             }
+            penBack.Dispose(); penDie.Dispose(); penDark.Dispose(); dieBrush.Dispose(); darkBrush.Dispose();
         }
 
         /// <summary>

@@ -9,8 +9,7 @@ namespace DalbeTro
     public class resultsForm : System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// Static, so once set it stays true for every later resultsForm instance in the process,
-		/// and later closes skip results.okClick.
+		/// Set while results.okClick runs, so the Close it makes does not run it again.
 		/// </summary>
 		private static bool closing = false;
 		/// <summary>
@@ -162,11 +161,12 @@ namespace DalbeTro
 		private void resultsFormClosing(Object sender, System.ComponentModel.CancelEventArgs eArgs)
 		{
 			// Guard so results.okClick runs at most once even if closing is raised again while it
-			// works.
+			// works; the next close runs it again.
 			if (!closing)
 			{
     		    closing = true;
 	            results.okClick(sender);
+	            closing = false;
 			}
 		}
 

@@ -287,10 +287,68 @@ namespace DalbeTro.Tests
                     Ui.tap(dictionary.removeButton);
                     Assert.Equal("'quick'", editor.statusWord.Text);
                     Assert.Equal("removed", editor.statusAction.Text);
+                    // typed text is taken as the words are stored: lower case, two letters or more
+                    editor.newWord.Text = "1a";
+                    editor.newWord.Text = "Flash";
+                    Ui.tap(dictionary.removeButton);
+                    Assert.Equal("removed", editor.statusAction.Text);
+                    editor.newWord.Text = "k";
+                    Ui.tap(dictionary.removeButton);
+                    Assert.Equal("not removed", editor.statusAction.Text);
                     // Clear answered No clears nothing and says nothing was cleared
                     Ui.answer("Clear the dictionary?", DialogResult.No);
                     dictionary.menuClear_Click();
                     Assert.Equal("", editor.statusAction.Text);
+                    f.Close();
+                });
+                Program.toolbar(Program.tool.dictionary);
+            });
+        }
+    }
+
+    /// <summary>Settings kept from an earlier start, and the editor's dictionaries.</summary>
+    public class HangmanSettingsTests
+    {
+        public HangmanSettingsTests()
+        {
+            Game.fresh();
+        }
+
+        [Fact]
+        public void aStoredGameModeTheOptionsDoNotListIsNotTaken()
+        {
+            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\DalbeTro\Hangman").SetValue("GameMode", "2");
+            Program.run(window =>
+            {
+                Assert.Equal(options.gameModes.singlePlayer, options.gameMode);
+                bool shown = false;
+                Ui.when(f => f is optionsForm, f => { shown = true; Ui.tap(Ui.get(typeof(options), "cancelButton")); });
+                Program.toolbar(Program.tool.options);
+                Assert.True(shown);
+            });
+        }
+
+        [Fact]
+        public void aWordAddedAfterSwitchingDictionariesGoesIntoItsBlock()
+        {
+            Program.run(window =>
+            {
+                Ui.when(f => f is dictionaryEditor, f =>
+                {
+                    var editor = (dictionaryEditor)f;
+                    Ui.answer("Clear the dictionary?", DialogResult.Yes);
+                    dictionary.menuClear_Click();
+                    editor.newWord.Text = "cat";
+                    Ui.tap(dictionary.addButton);
+                    editor.menuUseDictionary.MenuItems.Cast<MenuItem>().First(m => m.Text == "Standard7").PerformClick();
+                    editor.newWord.Text = "catzz";
+                    Ui.tap(dictionary.addButton);
+                    foreach (string word in new[] { "catzz", "cat", "cell" })
+                    {
+                        bool startsWords;
+                        int startsIndex = 0;
+                        Assert.True(dictionary.check(new myString(word), out startsWords, ref startsIndex), word);
+                    }
                     f.Close();
                 });
                 Program.toolbar(Program.tool.dictionary);
@@ -311,6 +369,7 @@ namespace DalbeTro.Tests
         {
             Program.run(window =>
             {
+                int controls = window.Controls.Count;
                 Ui.when(f => f is optionsForm, f =>
                 {
                     Ui.when(g => g is colorsPrompt, g =>
@@ -326,6 +385,8 @@ namespace DalbeTro.Tests
                 });
                 Program.toolbar(Program.tool.options);
                 Assert.Equal(System.Drawing.Color.Red, colors.buttonBack);
+                // the redrawn board replaces its pictures, it does not add to them
+                Assert.Equal(controls, window.Controls.Count);
             });
             Program.run(window =>
             {

@@ -226,8 +226,9 @@ namespace DalbeTro
 
         /// <summary>
         /// Words longer than 8 letters continue into the second int, and words longer than 14
-        /// letters continue into the third; the masks are indexed by the letters that fall in the
-        /// last int.
+        /// letters continue into the third; the last int takes the mask that a word with as many
+        /// letters in the first int would take (wordLength-6 in the second, wordLength-12 in the
+        /// third).
         /// </summary>
         public bool starts(int wordLength, int index)
         {
@@ -238,7 +239,7 @@ namespace DalbeTro
             {
                 if (words[0] != dictionary.dictArray[index])
                     return false;
-                return words[1] == (wordMasks[wordLength - 8] & dictionary.dictArray[index + 1]);
+                return words[1] == (wordMasks[wordLength - 6] & dictionary.dictArray[index + 1]);
             }
 
             if (words[0] != dictionary.dictArray[index])
@@ -246,7 +247,7 @@ namespace DalbeTro
             if (words[1] != dictionary.dictArray[index + 1])
                 return false;
 
-            return words[2] == (wordMasks[wordLength - 14] & dictionary.dictArray[index + 2]);
+            return words[2] == (wordMasks[wordLength - 12] & dictionary.dictArray[index + 2]);
         }
     }
 }

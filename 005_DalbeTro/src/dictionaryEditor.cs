@@ -36,6 +36,8 @@ namespace DalbeTro {
         public MenuItem menuItemDefine;
         public Timer focusTimer;
         int inputPanelHeight;
+        // Set while the controls are moved up for the keyboard.
+        bool movedForInputPanel;
 
         /// <summary>
         /// Static so the Closing handler can tell whether menuExit_Click is already closing this
@@ -89,6 +91,11 @@ namespace DalbeTro {
         }
 
         protected override void Dispose(bool disposing) {
+            // The keyboard outlives the form, so it must not call back into its controls.
+            if (disposing) {
+                inputPanel.EnabledChanged -= new EventHandler(inputPanelEnabledChanged);
+                inputPanel.Dispose();
+            }
             base.Dispose(disposing);
         }
     
@@ -368,6 +375,7 @@ namespace DalbeTro {
                 // Only moves controls when the entry box would actually be covered by the
                 // keyboard.
                 if (this.newWord.Bottom > this.inputPanel.VisibleDesktop.Bottom) {
+                    movedForInputPanel = true;
                     this.wordList.Height -= this.inputPanelHeight;
                     this.newWord.Top -= this.inputPanelHeight;
                     // The buttons are moved through the dictionary object rather than the form's
@@ -376,8 +384,9 @@ namespace DalbeTro {
                     dictionary.removeButton.top -= this.inputPanelHeight;
                     dictionary.defineButton.top -= this.inputPanelHeight;
                 }
-            } else {
+            } else if (movedForInputPanel) {
                 // restore sizes and locations
+                movedForInputPanel = false;
                 this.wordList.Height += this.inputPanelHeight;
                 this.newWord.Top += this.inputPanelHeight;
                 dictionary.addButton.top += this.inputPanelHeight;

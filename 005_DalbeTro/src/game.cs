@@ -642,6 +642,7 @@ namespace DalbeTro
                 word.locked[i] ? new SolidBrush(Color.Black) : selected ? backBrush : foreBrush,
                 x + 1 + ((letterWidth - size.Width) / 2),
                 y + 1 + ((letterHeight - size.Height) / 2));
+            redBrush.Dispose(); backBrush.Dispose(); foreBrush.Dispose(); forePen.Dispose(); backPen.Dispose();
         }
         private static void displayWord(words word)
         {
@@ -1073,7 +1074,8 @@ namespace DalbeTro
             }
             common.gameMainWindow.wordArea.Refresh();
             // A new animation tile is made each time, because its size follows the tile size
-            // computed here.
+            // computed here; the one before leaves the window.
+            if (animation != null) animation.Dispose();
             animation = new PictureBox();
             animation.Width = letterWidth;
             animation.Height = letterHeight;

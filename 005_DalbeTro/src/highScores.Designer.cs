@@ -140,6 +140,7 @@ namespace DalbeTro
             displayHighScoresList(0);
 
             myHighScoresForm.ShowDialog();
+            myHighScoresForm.Dispose();
 
             myResultsForm.Visible = true;
             myResultsForm.BringToFront();

@@ -128,6 +128,7 @@
                 // The extra pixel plus half the spare width and height centres the glyph inside
                 // the cell.
                 g.DrawString(word.value[i].ToString(),wordFont,selected ? brush : blackBrush,x + 1 + (letterWidth - size.Width) / 2.0f,y + 1 + (letterHeight - size.Height) / 2.0f);
+                lockedBrush.Dispose(); brush.Dispose(); blackBrush.Dispose(); blackPen.Dispose(); whitePen.Dispose();
                 }
     
             /// <summary>
@@ -302,7 +303,14 @@
                     highScoresButton.text = "High Scores";
                     highScoresButton.visible = true;
                     }
-                else if (options.gameMode == options.gameModes.singlePlayer)
+                else if (options.gameMode != options.gameModes.singlePlayer)
+                    {
+                    // Other modes are not recorded; the list is only loaded for the high scores
+                    // button.
+                    newScore = new int[1];
+                    stats = new statistics(options.version,options.values(),50,newScore.GetUpperBound(0) + 1,5);
+                    }
+                else
                     {
                     newScore = new int[1];
                     stats = new statistics(options.version,options.values(),50,newScore.GetUpperBound(0) + 1,5);
@@ -340,8 +348,8 @@
                 rounds currentRoundItem;
     
                 currentRoundItem = game.player[currentPlayer].round[currentRound];
-                wordAreaGraphics.DrawRectangle(new Pen(highlight ? Color.Blue : myResultsForm.wordArea.BackColor),currentRoundItem.word[wordIndex].x - 1,currentRoundItem.word[wordIndex].y - 1,currentRoundItem.word[wordIndex].width + 2,currentRoundItem.word[wordIndex].height + 2);
-                wordAreaGraphics.DrawRectangle(new Pen(highlight ? Color.Blue : Color.Black),currentRoundItem.word[wordIndex].x,currentRoundItem.word[wordIndex].y,currentRoundItem.word[wordIndex].width,currentRoundItem.word[wordIndex].height);
+                using (Pen pen = new Pen(highlight ? Color.Blue : myResultsForm.wordArea.BackColor)) wordAreaGraphics.DrawRectangle(pen,currentRoundItem.word[wordIndex].x - 1,currentRoundItem.word[wordIndex].y - 1,currentRoundItem.word[wordIndex].width + 2,currentRoundItem.word[wordIndex].height + 2);
+                using (Pen pen = new Pen(highlight ? Color.Blue : Color.Black)) wordAreaGraphics.DrawRectangle(pen,currentRoundItem.word[wordIndex].x,currentRoundItem.word[wordIndex].y,currentRoundItem.word[wordIndex].width,currentRoundItem.word[wordIndex].height);
                 myResultsForm.wordArea.Refresh();
                 }
     
@@ -401,7 +409,9 @@
                 maxRounds = 0;
                 myResultsForm.wordArea.BackColor = colors.back;
                 r = myResultsForm.wordArea.ClientRectangle;
-                // A fresh bitmap per call keeps it the same size as the word area after a resize.
+                // A fresh bitmap per call keeps it the same size as the word area after a resize;
+                // the one before is freed.
+                if (wordAreaBitmap != null) { wordAreaGraphics.Dispose(); wordAreaBitmap.Dispose(); }
                 wordAreaBitmap = new Bitmap(r.Width,myResultsForm.wordArea.ClientRectangle.Height);
                 wordAreaGraphics = Graphics.FromImage(wordAreaBitmap);
                 myResultsForm.wordArea.Image = wordAreaBitmap;
@@ -597,6 +607,9 @@
                     {
                     highScoresButton.visible = false;
                     winningPlayer.Visible = true;
+                    // A winner's inverted colours from an earlier game on this form are undone.
+                    myResultsForm.player1TotalScore.BackColor = myResultsForm.player2TotalScore.BackColor = myResultsForm.player1RoundScore.BackColor;
+                    myResultsForm.player1TotalScore.ForeColor = myResultsForm.player2TotalScore.ForeColor = myResultsForm.player1RoundScore.ForeColor;
                     if (game.player[0].score > game.player[1].score)
                         {
                         winningPlayer.Text = "Player 1 wins";

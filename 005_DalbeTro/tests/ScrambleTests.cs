@@ -132,6 +132,19 @@ namespace DalbeTro.Tests
         }
 
         [Fact]
+        public void theWordSearchesEndAndFindLongWordsStarts()
+        {
+            Game.runAsTrial(window =>
+            {
+                // no two-letter word holds three z's: the search comes back to its first word and ends
+                var search = System.Threading.Tasks.Task.Run(() => dictionary.getWordIndexedWithLength(0, 2, 2, "zzz"));
+                Assert.True(search.Wait(10000));
+                Assert.Equal("", search.Result);
+                Game.longStartsStartLongerWords();
+            });
+        }
+
+        [Fact]
         public void optionsDefaultPicksStandard7AndSettingsAreKept()
         {
             Game.runAsTrial(window =>

@@ -181,8 +181,9 @@ namespace SolleLin
 			ProcessStartInfo psi = new ProcessStartInfo(cabwizExecutable);
 			psi.WorkingDirectory = tempDirectory;
 			psi.CreateNoWindow = true;
-			psi.RedirectStandardError = true;
-			psi.RedirectStandardOutput = true;
+			// Nothing reads cabwiz's output, so it is not redirected: a full pipe would stall it.
+			psi.RedirectStandardError = false;
+			psi.RedirectStandardOutput = false;
 			psi.UseShellExecute = false;
 
 			// The same cabwiz input file is built twice, once compressed and once for the WM2003
@@ -273,8 +274,9 @@ namespace SolleLin
 			ProcessStartInfo psi = new ProcessStartInfo(cabwizExecutable);
 			psi.WorkingDirectory = tempDirectory;
 			psi.CreateNoWindow = true;
-			psi.RedirectStandardError = true;
-			psi.RedirectStandardOutput = true;
+			// Nothing reads cabwiz's output, so it is not redirected: a full pipe would stall it.
+			psi.RedirectStandardError = false;
+			psi.RedirectStandardOutput = false;
 			psi.UseShellExecute = false;
 
 			// run cabwiz

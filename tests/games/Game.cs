@@ -22,6 +22,28 @@ namespace DalbeTro.Tests
             Program.run(job, () => Ui.when(f => f is registrationForm, f => ((registrationForm)f).trialButton.click()));
         }
 
+        /// <summary>Letters that run on into a word's second or third int start longer words.</summary>
+        public static void longStartsStartLongerWords()
+        {
+            foreach (string start in new[] { "abbreviat", "anesthesiologis" })
+            {
+                bool startsWords;
+                int startsIndex = 0;
+                Assert.False(dictionary.check(new myString(start), out startsWords, ref startsIndex));
+                Assert.True(startsWords, start);
+            }
+        }
+
+        /// <summary>A button's flash ends once its count runs out, so that it can flash again.</summary>
+        public static void flashRunsOut(ttButton button)
+        {
+            button.flashCount = 1;
+            button.flashInterval = 10;
+            button.flashing = true;
+            Program.wait(300);
+            Assert.False(button.flashing);
+        }
+
         /// <summary>
         /// Plays a trial's two games through End; then Start is refused and no game runs, and End
         /// shows the last game again without recording it in the statistics file.
