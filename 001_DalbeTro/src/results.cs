@@ -160,8 +160,9 @@ namespace DalbeTro
         {
             int[] values;
             // When stats were already recorded for this game, the list is only loaded, so a second
-            // showing never adds the same score twice.
-            if (game.noStats)
+            // showing never adds the same score twice. Only Normal mode games are recorded; other
+            // modes also only load the list, so the high scores button has one to show.
+            if (game.noStats || options.gameMode != options.gameModes.singlePlayer)
             {
                 values = new int[1] { 0 };
                 stats = new statistics(options.version, options.values(), 50, values.GetUpperBound(0) + 1, 5);
@@ -169,14 +170,7 @@ namespace DalbeTro
                 highScoresButton.visible = true;
                 return;
             }
-            // Only Normal mode games are recorded. Other modes only load the list, so the high
-            // scores button has one to show.
             values = new int[1] { 0 };
-            if (options.gameMode != options.gameModes.singlePlayer)
-            {
-                stats = new statistics(options.version, options.values(), 50, values.GetUpperBound(0) + 1, 5);
-                return;
-            }
             stats = new statistics(options.version, options.values(), 50, values.GetUpperBound(0) + 1, 5);
             // Get the date (month/day/year)
             int date = DateTime.Now.Month * 1000000 + DateTime.Now.Day * 10000 + DateTime.Now.Year;
@@ -550,13 +544,10 @@ namespace DalbeTro
                     bool inUse = xLoc < boardSize && yLoc < boardSize;
                     // Cells are moved only when their size or place changes, so redrawing a board
                     // of the same size keeps the layout.
-                    if (inUse && (letters[xLoc, yLoc].Width != gameBoardWidth || letters[xLoc, yLoc].Height != gameBoardHeight
-                        || letters[xLoc, yLoc].Left != gameBoardLeft + gameBoardWidth * xLoc || letters[xLoc, yLoc].Top != gameBoardTop + gameBoardHeight * yLoc))
+                    Rectangle cell = new Rectangle(gameBoardLeft + gameBoardWidth * xLoc, gameBoardTop + gameBoardHeight * yLoc, gameBoardWidth, gameBoardHeight);
+                    if (inUse && letters[xLoc, yLoc].Bounds != cell)
                     {
-                        letters[xLoc, yLoc].Left = gameBoardLeft + gameBoardWidth * xLoc;
-                        letters[xLoc, yLoc].Top = gameBoardTop + gameBoardHeight * yLoc;
-                        letters[xLoc, yLoc].Width = gameBoardWidth;
-                        letters[xLoc, yLoc].Height = gameBoardHeight;
+                        letters[xLoc, yLoc].Bounds = cell;
                     }
                     letters[xLoc, yLoc].Parent = myResultsForm;
                     if (inUse)

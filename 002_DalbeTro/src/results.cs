@@ -181,21 +181,15 @@ namespace DalbeTro
             // 0, the overall score, is used.
             int[] scores = new int[1];
             // noStats set means this game's score was already stored. Stats are reloaded for the
-            // high-score view, but nothing is added a second time.
-            if (game.noStats)
+            // high-score view, but nothing is added a second time. Only regular games are stored;
+            // other modes also only reload the list, so the high scores button has one to show.
+            if (game.noStats || options.gameMode != options.gameModes.singlePlayer)
             {
                 stats = new statistics(options.version, options.values(), 50,
                     scores.GetUpperBound(0) + 1,
                     5);
                 highScoresButton.text = "High Scores";
                 highScoresButton.visible = true;
-                return;
-            }
-            // Non-regular modes only load the list, so the high scores button has one to show.
-            if (options.gameMode != options.gameModes.singlePlayer)
-            {
-                // only store stats for regular games
-                stats = new statistics(options.version, options.values(), 50, scores.GetUpperBound(0) + 1, 5);
                 return;
             }
             

@@ -23,12 +23,9 @@ namespace DalbeTro.Tests
                 Assert.Equal("Standard7", options.dictionaryName);
                 Assert.True(dictionary.numberOfWords > 5000);
                 // it holds the everyday words
+                bool startsWords;
                 foreach (string word in new[] { "cat", "car", "kind", "flash" })
-                {
-                    bool startsWords;
-                    int startsIndex = 0;
-                    Assert.True(dictionary.check(new myString(word), out startsWords, ref startsIndex), word);
-                }
+                    Assert.True(Game.check(word, out startsWords), word);
             });
             Assert.Empty(Ui.messages);
         }
@@ -343,12 +340,9 @@ namespace DalbeTro.Tests
                     editor.menuUseDictionary.MenuItems.Cast<MenuItem>().First(m => m.Text == "Standard7").PerformClick();
                     editor.newWord.Text = "catzz";
                     Ui.tap(dictionary.addButton);
+                    bool startsWords;
                     foreach (string word in new[] { "catzz", "cat", "cell" })
-                    {
-                        bool startsWords;
-                        int startsIndex = 0;
-                        Assert.True(dictionary.check(new myString(word), out startsWords, ref startsIndex), word);
-                    }
+                        Assert.True(Game.check(word, out startsWords), word);
                     f.Close();
                 });
                 Program.toolbar(Program.tool.dictionary);

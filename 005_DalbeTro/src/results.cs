@@ -286,8 +286,8 @@
             /// <summary>
             /// Records the finished game's score once and sets up the high-scores button.
             /// game.noStats is set at the end, so a later call only reloads statistics without
-            /// adding the score again. Outside the normal game mode nothing is recorded or
-            /// reloaded.
+            /// adding the score again. Outside the normal game mode nothing is recorded; the list is
+            /// only reloaded, as for a game already recorded.
             /// </summary>
             private static void doStatistics()
                 {
@@ -296,19 +296,12 @@
                 bool newHighScore;
                 DateTime now;
     
-                if (game.noStats)
+                if (game.noStats || options.gameMode != options.gameModes.singlePlayer)
                     {
                     newScore = new int[1];
                     stats = new statistics(options.version,options.values(),50,newScore.GetUpperBound(0) + 1,5);
                     highScoresButton.text = "High Scores";
                     highScoresButton.visible = true;
-                    }
-                else if (options.gameMode != options.gameModes.singlePlayer)
-                    {
-                    // Other modes are not recorded; the list is only loaded for the high scores
-                    // button.
-                    newScore = new int[1];
-                    stats = new statistics(options.version,options.values(),50,newScore.GetUpperBound(0) + 1,5);
                     }
                 else
                     {

@@ -22,14 +22,20 @@ namespace DalbeTro.Tests
             Program.run(job, () => Ui.when(f => f is registrationForm, f => ((registrationForm)f).trialButton.click()));
         }
 
+        /// <summary>Looks a word up in the loaded dictionary, from the start of its block.</summary>
+        public static bool check(string word, out bool startsWords)
+        {
+            int startsIndex = 0;
+            return dictionary.check(new myString(word), out startsWords, ref startsIndex);
+        }
+
         /// <summary>Letters that run on into a word's second or third int start longer words.</summary>
         public static void longStartsStartLongerWords()
         {
             foreach (string start in new[] { "abbreviat", "anesthesiologis" })
             {
                 bool startsWords;
-                int startsIndex = 0;
-                Assert.False(dictionary.check(new myString(start), out startsWords, ref startsIndex));
+                Assert.False(check(start, out startsWords));
                 Assert.True(startsWords, start);
             }
         }
