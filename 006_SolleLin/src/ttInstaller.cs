@@ -331,15 +331,14 @@ namespace SolleLin
 			FileStream targetFileStream = new FileStream(Path.Combine(tempDirectory,targetFile), FileMode.Create);
 			StreamWriter targetWriter = new StreamWriter(targetFileStream);
 
-			char[] buffer = new char[32000];
 			int bufferSize = 32000;
-			// The count is in characters, not bytes; StreamReader decodes the resource, and
-			// StreamWriter writes it back out as UTF-8.
-			int bytesRead = textFileReader.Read(buffer,0,bufferSize);
-			while (bytesRead > 0)
+			char[] buffer = new char[bufferSize];
+			// StreamReader decodes the resource, and StreamWriter writes it back out as UTF-8.
+			int charsRead = textFileReader.Read(buffer,0,bufferSize);
+			while (charsRead > 0)
 			{
-				targetWriter.Write(buffer,0,bytesRead);
-				bytesRead = textFileReader.Read(buffer,0,bufferSize);
+				targetWriter.Write(buffer,0,charsRead);
+				charsRead = textFileReader.Read(buffer,0,bufferSize);
 			}
 			
 			textFileReader.Close();
@@ -363,8 +362,8 @@ namespace SolleLin
 			FileStream targetFileStream;
 			BinaryWriter targetWriter;
 
-			byte[] buffer = new byte[32000];
 			int bufferSize = 32000;
+			byte[] buffer = new byte[bufferSize];
 
 			localAssembly = Assembly.GetExecutingAssembly();
 			binaryFileStream = localAssembly.GetManifestResourceStream("SolleLin." + sourceFile);
@@ -389,9 +388,6 @@ namespace SolleLin
 			ProcessStartInfo psi; 
 			Microsoft.Win32.RegistryKey aRegKey;
 			
-			// Must match ASDir, because the INI was moved there.
-			string targetDir = Path.GetFullPath(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),"Microsoft ActiveSync"),File.Exists("Bobble.exe") ? "DalbeTro Software" : "DalbeTro Dictionaries"));
-
 			// Finds the device application manager through its App Paths entry. If the entry is
 			// missing, the CABs stay in the sync folder and no message is shown.
 			aRegKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\microsoft\windows\currentversion\app paths\ceappmgr.exe"); 
@@ -406,9 +402,10 @@ namespace SolleLin
 			if (File.Exists(AppMgrExe))
 			{
 				psi = new ProcessStartInfo(AppMgrExe); 
-				psi.WorkingDirectory = targetDir;
+				// The INI was moved to ASDir.
+				psi.WorkingDirectory = ASDir;
 				// The path is quoted because the folder names contain spaces.
-				psi.Arguments = "\"" + Path.Combine(targetDir,"DalbeTro " + (File.Exists("Bobble.exe") ? "Software" : "Dictionaries") + ".INI") + "\""; 
+				psi.Arguments = "\"" + Path.Combine(ASDir,"DalbeTro " + (File.Exists("Bobble.exe") ? "Software" : "Dictionaries") + ".INI") + "\""; 
 				psi.UseShellExecute = false; 
 				psi.CreateNoWindow = true;
 				try{System.Diagnostics.Process.Start(psi).WaitForExit();}
