@@ -53,7 +53,7 @@ namespace DalbeTro {
                 exitButton.click += new ttButton.clickEventHandler(exitClick);
             }
             
-            string path1;
+            string definitionsPath;
             string installFolder = common.gameFolder;
             // On PDA the install folder may come from either of two registry keys, the first found
             // wins.
@@ -71,8 +71,8 @@ namespace DalbeTro {
                         installFolder = common.gameFolder;
                 }
             }
-            path1 = System.IO.Path.Combine(installFolder, "words.def");
-            dictionary.definitionsFilePresent = wordNet.readDefinitionsFile(path1);
+            definitionsPath = System.IO.Path.Combine(installFolder, "words.def");
+            dictionary.definitionsFilePresent = wordNet.readDefinitionsFile(definitionsPath);
             if (!dictionary.definitionsFilePresent)
                 System.Windows.Forms.MessageBox.Show("No word definitions file present, please download & install the Dictionaries kit from wordgames.example or from the online store where you purchased this software.");
 
@@ -116,7 +116,7 @@ namespace DalbeTro {
                         || (wordNet.nounWords.firstLettersCount[i, j] != 0)
                         || (wordNet.verbWords.firstLettersCount[i, j] != 0))
                     {
-                        common.gameMainWindow.wordList.Nodes.Add((Char)(i + (Int32)'a') + ((Char)(j + (Int32)'a')).ToString() + "...");
+                        common.gameMainWindow.wordList.Nodes.Add((Char)(i + 'a') + ((Char)(j + 'a')).ToString() + "...");
                         // Index a tracks the node just added, because skipped prefixes make it
                         // differ from i*26+j.
                         common.gameMainWindow.wordList.Nodes[a++].Nodes.Add("?");
@@ -237,7 +237,7 @@ namespace DalbeTro {
             // Each entry in block is a length byte a, a flag byte b, a packed bytes of the word's
             // tail after the prefix, then skipped data.
             int adjCount = wordNet.adjWords.firstLettersCount[i1, i2];
-            string[] adjWordes = new string[adjCount];
+            string[] adjWords = new string[adjCount];
             string adjWord;
             if (adjCount != 0)
             {
@@ -246,7 +246,7 @@ namespace DalbeTro {
                 {
                     int a = wordNet.adjWords.block[i++];
                     int b = wordNet.adjWords.block[i++];
-                    adjWordes[j] = firstLetters + wordNet.unpackBytes(wordNet.adjWords.block, i, a);
+                    adjWords[j] = firstLetters + wordNet.unpackBytes(wordNet.adjWords.block, i, a);
                     i += a;
                     if (b >= 128)
                     {
@@ -261,7 +261,7 @@ namespace DalbeTro {
                         i += b * 2;
                     }
                 }
-                adjWord = adjWordes[0];
+                adjWord = adjWords[0];
             }
             else
             {
@@ -271,7 +271,7 @@ namespace DalbeTro {
             }
 
             int advCount = wordNet.advWords.firstLettersCount[i1, i2];
-            string[] advWordes = new string[advCount];
+            string[] advWords = new string[advCount];
             string advWord;
             if (advCount != 0)
             {
@@ -280,7 +280,7 @@ namespace DalbeTro {
                 {
                     int a = wordNet.advWords.block[i++];
                     int b = wordNet.advWords.block[i++];
-                    advWordes[j] = firstLetters + wordNet.unpackBytes(wordNet.advWords.block, i, a);
+                    advWords[j] = firstLetters + wordNet.unpackBytes(wordNet.advWords.block, i, a);
                     i += a;
                     if (b >= 128)
                     {
@@ -292,7 +292,7 @@ namespace DalbeTro {
                         i += b * 2;
                     }
                 }
-                advWord = advWordes[0];
+                advWord = advWords[0];
             }
             else
             {
@@ -301,7 +301,7 @@ namespace DalbeTro {
 
 
             int nounCount = wordNet.nounWords.firstLettersCount[i1, i2];
-            string[] nounWordes = new string[nounCount];
+            string[] nounWords = new string[nounCount];
             string nounWord;
             if (nounCount != 0)
             {
@@ -310,7 +310,7 @@ namespace DalbeTro {
                 {
                     int a = wordNet.nounWords.block[i++];
                     int b = wordNet.nounWords.block[i++];
-                    nounWordes[j] = firstLetters + wordNet.unpackBytes(wordNet.nounWords.block, i, a);
+                    nounWords[j] = firstLetters + wordNet.unpackBytes(wordNet.nounWords.block, i, a);
                     i += a;
                     if (b >= 128)
                     {
@@ -322,7 +322,7 @@ namespace DalbeTro {
                         i += b * 2;
                     }
                 }
-                nounWord = nounWordes[0];
+                nounWord = nounWords[0];
             }
             else
             {
@@ -330,7 +330,7 @@ namespace DalbeTro {
             }
 
             int verbCount = wordNet.verbWords.firstLettersCount[i1, i2];
-            string[] verbWordes = new string[verbCount];
+            string[] verbWords = new string[verbCount];
             string verbWord;
             if (verbCount != 0)
             {
@@ -339,7 +339,7 @@ namespace DalbeTro {
                 {
                     int a = wordNet.verbWords.block[i++];
                     int b = wordNet.verbWords.block[i++];
-                    verbWordes[j] = firstLetters + wordNet.unpackBytes(wordNet.verbWords.block, i, a);
+                    verbWords[j] = firstLetters + wordNet.unpackBytes(wordNet.verbWords.block, i, a);
                     i += a;
                     if (b >= 128)
                     {
@@ -351,7 +351,7 @@ namespace DalbeTro {
                         i += b * 2;
                     }
                 }
-                verbWord = verbWordes[0];
+                verbWord = verbWords[0];
             }
             else
             {
@@ -375,7 +375,7 @@ namespace DalbeTro {
                 {
                     iAdj++;
                     if (iAdj < adjCount)
-                        adjWord = adjWordes[iAdj];
+                        adjWord = adjWords[iAdj];
                     else
                         adjWord = "zzzzz";
                 }
@@ -384,7 +384,7 @@ namespace DalbeTro {
                 {
                     iAdv++;
                     if (iAdv < advCount)
-                        advWord = advWordes[iAdv];
+                        advWord = advWords[iAdv];
                     else
                         advWord = "zzzzz";
                 }
@@ -393,7 +393,7 @@ namespace DalbeTro {
                 {
                     iNoun++;
                     if (iNoun < nounCount)
-                        nounWord = nounWordes[iNoun];
+                        nounWord = nounWords[iNoun];
                     else
                         nounWord = "zzzzz";
                 }
@@ -402,7 +402,7 @@ namespace DalbeTro {
                 {
                     iVerb++;
                     if (iVerb < verbCount)
-                        verbWord = verbWordes[iVerb];
+                        verbWord = verbWords[iVerb];
                     else
                         verbWord = "zzzzz";
                 }

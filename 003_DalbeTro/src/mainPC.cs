@@ -204,7 +204,7 @@ namespace DalbeTro
 			this.newWord.TabIndex = 2;
 			this.newWord.LostFocus += new System.EventHandler(this.newWordLostFocus);
 			this.newWord.GotFocus += new System.EventHandler(this.newWordGotFocus);
-			this.newWord.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.wordListKeyPress);
+			this.newWord.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.newWordKeyPress);
 			this.newWord.TextChanged += new System.EventHandler(this.newWordChanged);
 			// 
 			// wordList
@@ -330,7 +330,7 @@ namespace DalbeTro
 		}
 
 		//---------------------------------------------------------------------------------------//
-		private void wordListKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+		private void newWordKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Enter in the text box looks up the typed word, the same as pressing the button.
 			if (e.KeyChar==(char)13) {	
@@ -430,9 +430,9 @@ namespace DalbeTro
 			if (type==RegistryValueKind.String) return (string)regValue;
 
 			if (type==RegistryValueKind.Binary) {	
-				System.Text.Encoding ecd = System.Text.Encoding.Unicode;	
-				char[] dchrs = ecd.GetChars((byte[])regValue); 				
-				string regString = new string (dchrs);				
+				System.Text.Encoding encoding = System.Text.Encoding.Unicode;	
+				char[] chars = encoding.GetChars((byte[])regValue); 				
+				string regString = new string (chars);				
 				// A binary value is read as UTF-16 text and cut at the first NUL character,
 				// dropping the terminator and anything after it.
 				return regString.Substring(0,regString.IndexOf('\x0'));	 
@@ -816,9 +816,9 @@ namespace DalbeTro
 			// For 125 seconds this gives 2 minutes and 5 seconds, shown as "2:05"; seconds under
 			// ten get a leading zero.
 			int minutes = seconds/60;
-			int tenSeconds = ((seconds-(minutes*60)));
-			if (tenSeconds<10) return minutes.ToString()+":0"+tenSeconds.ToString();
-			else return minutes.ToString()+":"+tenSeconds.ToString();
+			int secondsPart = seconds-minutes*60;
+			if (secondsPart<10) return minutes.ToString()+":0"+secondsPart.ToString();
+			else return minutes.ToString()+":"+secondsPart.ToString();
 		}
 		
 	}
@@ -868,7 +868,7 @@ namespace DalbeTro
 		public static string encrypt(string line, int key) {			
 			string encryptedLine="";
 			for (int x=0; x<line.Length; x++)
-				encryptedLine += ((int)(line[x]^key)).ToString("X2");
+				encryptedLine += (line[x]^key).ToString("X2");
 			return encryptedLine;
 		}
 
