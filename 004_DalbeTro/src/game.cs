@@ -669,7 +669,7 @@ namespace DalbeTro
             badLettersGraphics = Graphics.FromImage(badLettersBitmap);
             common.gameMainWindow.badLetters.Image = badLettersBitmap;
 
-            // Initialiaze word graphics
+            // Initialize word graphics
             wordBitmap = new Bitmap(common.gameMainWindow.word.ClientRectangle.Width,
                 common.gameMainWindow.word.ClientRectangle.Height);
             wordGraphics = Graphics.FromImage(wordBitmap);
@@ -686,7 +686,7 @@ namespace DalbeTro
             // one pixel spare each; for a 330×100 panel, min(100/3 - 1, 330/10 - 1) = min(32, 32)
             // = 32.
             letterSize = Math.Min(common.gameMainWindow.letters.ClientRectangle.Height / 3 - 1,
-                                (int)(common.gameMainWindow.letters.ClientRectangle.Width / 10 - 1));
+                                common.gameMainWindow.letters.ClientRectangle.Width / 10 - 1);
 
             colorNormal = colors.dieBack;
 
@@ -915,7 +915,7 @@ namespace DalbeTro
                     }
                     common.gameMainWindow.Refresh();
 
-                    common.playSound((common.sounds)(numCorrectWordLetters > 0 ? 2 : 3));
+                    common.playSound(numCorrectWordLetters > 0 ? common.sounds.goodResult : common.sounds.badResult);
                     if (!autoSave.inputOpen)
                         System.Threading.Thread.Sleep(2000);
 
@@ -1006,7 +1006,7 @@ namespace DalbeTro
         {
             // Frantic games always start with 30 seconds and earn more time through correct
             // guesses; other types use the configured length.
-            if ((int)options.gameType != (int)options.gameTypes.franticGame)
+            if (options.gameType != options.gameTypes.franticGame)
                 secondsLeft = options.secondsInGame;
             else
                 secondsLeft = 30;
@@ -1103,12 +1103,12 @@ namespace DalbeTro
                 {
                     // Player 2 gets the same words as player 1, in the same order, while player 1
                     // has words left that player 2 has not yet played.
-                    if ((int)options.gameMode == (int)options.gameModes.twoPlayer &&
+                    if (options.gameMode == options.gameModes.twoPlayer &&
                         currentPlayer == 1 && player[0].numWords > player[1].numWords)
                     {
                         word = player[0].words[player[1].numWords];
                     }
-                    else if ((int)options.gameMode != (int)options.gameModes.client)
+                    else if (options.gameMode != options.gameModes.client)
                     {
                         int words = dictionary.wordsWithLength(options.minWordSize, options.maxWordSize);
                         int wordIndex = common.randomNumber.Next(words);
@@ -1129,7 +1129,7 @@ namespace DalbeTro
             // Below the hardest level some letters not in the word are taken off the board. The
             // board keeps length + 6 + 3 × difficulty letters, so a 5-letter word at difficulty 1
             // leaves 14 letters and removes 12.
-            if ((int)options.difficulty != (int)options.difficultyTypes.hardest)
+            if (options.difficulty != options.difficultyTypes.hardest)
             {
                 // Letters are tried from the front of this string first. Each try is skipped one
                 // time in five, so the removed set changes between words.
@@ -1264,7 +1264,7 @@ namespace DalbeTro
 
         private static void startNewWord()
         {
-            if ((int)options.gameType == (int)options.gameTypes.standardGame)
+            if (options.gameType == options.gameTypes.standardGame)
             {
                 common.gameMainWindow.wordNumber.Visible = false;
                 common.gameMainWindow.wordNumberLabel.Visible = false;

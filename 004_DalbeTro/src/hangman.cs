@@ -152,7 +152,7 @@ public class textPromptForm : System.Windows.Forms.Form
 	{
 		// Character 13 is Enter; pressing it hides the on-screen keyboard and accepts the text,
 		// like closing the form.
-		if ((int) e.KeyChar == 13)
+		if (e.KeyChar == 13)
 		{
 			this.inputPanel.Enabled = false;
 			textPrompt.OK (sender);

@@ -185,7 +185,7 @@ public struct options
         myOptionsForm.difficultyCombo.SelectedItem = "Hardest";
         myOptionsForm.scoringCombo.SelectedItem = "Words";
         myOptionsForm.inputStyleCombo.SelectedItem = "Keyboard";
-        myOptionsForm.dictionaryCombo.SelectedItem = "Standard7";
+        myOptionsForm.dictionaryCombo.SelectedItem = dictionaryNameDefault;
         myOptionsForm.soundsOption.Checked = true;
         myOptionsForm.showAnimationOption.Checked = true;
         }
@@ -209,7 +209,7 @@ public struct options
             intValue = int.Parse(registryValue);
             if (Enum.IsDefined(typeof(gameTypes), intValue))
                 {
-                gameType = (gameTypes)int.Parse(registryValue);
+                gameType = (gameTypes)intValue;
                 }
             }
 
@@ -221,7 +221,7 @@ public struct options
             // Only the modes that the options dialog lists are taken.
             if (Enum.IsDefined(typeof(gameModes), intValue) && intValue <= (int)gameModes.twoPlayer)
                 {
-                gameMode = (gameModes)int.Parse(registryValue);
+                gameMode = (gameModes)intValue;
                 }
             }
 
@@ -288,7 +288,7 @@ public struct options
             intValue = int.Parse(registryValue);
             if (Enum.IsDefined(typeof(difficultyTypes), intValue))
                 {
-                difficulty = (difficultyTypes)int.Parse(registryValue);
+                difficulty = (difficultyTypes)intValue;
                 }
             }
 
@@ -299,7 +299,7 @@ public struct options
             intValue = int.Parse(registryValue);
             if (Enum.IsDefined(typeof(scoringTypes), intValue))
                 {
-                scoring = (scoringTypes)int.Parse(registryValue);
+                scoring = (scoringTypes)intValue;
                 }
             }
 
@@ -310,7 +310,7 @@ public struct options
             intValue = int.Parse(registryValue);
             if (Enum.IsDefined(typeof(inputStyles), intValue))
                 {
-                inputStyle = (inputStyles)int.Parse(registryValue);
+                inputStyle = (inputStyles)intValue;
                 }
             }
 
@@ -327,14 +327,14 @@ public struct options
         if (registryValue != null)
             {
             // Only the string "1" means on. Any other stored text turns the option off.
-            playSounds = ((registryValue == "1"));
+            playSounds = (registryValue == "1");
             }
 
         showAnimation = true;
         registryValue = common.getRegValue(common.gameRegistry, "ShowAnimation");
         if (registryValue != null)
             {
-            showAnimation = ((registryValue == "1"));
+            showAnimation = (registryValue == "1");
             }
         }
 
