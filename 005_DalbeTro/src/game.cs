@@ -29,8 +29,8 @@ namespace DalbeTro
                 int howManySteps = common.platform.PC ? 5 : 3;
                 float posX;  //using floats reduces remainder errors
                 float posY;
-                float stepsX = (float)((toLetter - fromLetter) * letterWidth) / (float)howManySteps;
-                float stepsY = (float)(round.word[toWord].y - round.word[fromWord].y) / (float)howManySteps;
+                float stepsX = (float)((toLetter - fromLetter) * letterWidth) / howManySteps;
+                float stepsY = (float)(round.word[toWord].y - round.word[fromWord].y) / howManySteps;
                 posX = animation.Left;
                 posY = animation.Top;
                 if ((stepsY == 0) && (fromChar == ' '))
@@ -68,8 +68,6 @@ namespace DalbeTro
         private static void animationStart(int fromWord, int fromLetter, char fromChar, char toChar)
         {
             words w = new words(1);
-            SolidBrush backBrush = new SolidBrush(Color.Black);
-            Pen backPen = new Pen(Color.Black);
             animation.Left = common.gameMainWindow.wordArea.Left + round.word[fromWord].x + fromLetter * letterWidth;
             animation.Top = common.gameMainWindow.wordArea.Top + round.word[fromWord].y;
             w.chars[0] = toChar;
@@ -122,7 +120,7 @@ namespace DalbeTro
         {
             if (autoSave.outputOpen)
             {
-                autoSave.write((((int)logEvent).ToString("D2")) + secondsLeft.ToString("D5") + line);
+                autoSave.write(((int)logEvent).ToString("D2") + secondsLeft.ToString("D5") + line);
             }
         }
         private static void autoSaveProcessEvents()
@@ -131,7 +129,7 @@ namespace DalbeTro
             logEventTypes logEvent;
             int eventSecondsLeft;
             int wordIndex;
-            int letterIndex;
+            int letterIndexStart;
             // The clock stays off while the log is replayed, so ticks cannot change secondsLeft
             // between events. It is turned back on after the log has been read to its end and
             // reopened for append.
@@ -142,7 +140,7 @@ namespace DalbeTro
                 // secondsLeft at the time of the event, then an event-specific payload. For
                 // example "01001230012000300005" is buyLetterSwap at 123 seconds with payload
                 // "000300000005".
-                logEvent = (logEventTypes)(int.Parse(line.Substring(0, 2)));
+                logEvent = (logEventTypes)int.Parse(line.Substring(0, 2));
                 eventSecondsLeft = int.Parse(line.Substring(2, 5));
                 // Replays the hint cooldown as the clock would have run it: the seconds elapsed
                 // since the previous event are subtracted, and the result is clamped to 0..5. With
@@ -162,20 +160,20 @@ namespace DalbeTro
                         if (line[0] != '-')
                         {
                             wordIndex = int.Parse(line.Substring(0, 4));
-                            letterIndex = 4;
+                            letterIndexStart = 4;
                         }
                         else
                         {
                             wordIndex = int.Parse(line.Substring(0, 5));
-                            letterIndex = 5;
+                            letterIndexStart = 5;
                         }
-                        if (line[letterIndex] != '-')
+                        if (line[letterIndexStart] != '-')
                         {
-                            wordAreaClick(wordIndex, int.Parse(line.Substring(letterIndex, 4)));
+                            wordAreaClick(wordIndex, int.Parse(line.Substring(letterIndexStart, 4)));
                         }
                         else
                         {
-                            wordAreaClick(wordIndex, int.Parse(line.Substring(letterIndex, 5)));
+                            wordAreaClick(wordIndex, int.Parse(line.Substring(letterIndexStart, 5)));
                         }
                         break;
                     case logEventTypes.buyLetterSwap:
@@ -260,7 +258,7 @@ namespace DalbeTro
         {
             // Logged before any state changes, so a replay calls this method with the same three
             // indices and rebuilds the same board.
-            autoSaveLogEvent(logEventTypes.buyLetterSwap, (wordIndex.ToString("D4")) + letterIndex.ToString("D4") + letter2Index.ToString("D4"));
+            autoSaveLogEvent(logEventTypes.buyLetterSwap, wordIndex.ToString("D4") + letterIndex.ToString("D4") + letter2Index.ToString("D4"));
             round.letterBuys++;
             inBuyLetterSwap = true;
             // Equal indices mean the chosen letter is already in place, so it is only locked.
@@ -581,7 +579,7 @@ namespace DalbeTro
             buyLetterButton = new ttButton(common.gameMainWindow.buyLetterButton);
             buyLetterButton.click += new ttButton.clickEventHandler(buyLetterButtonClick);
             Rectangle r = common.gameMainWindow.wordArea.ClientRectangle;
-            wordAreaBitmap = new Bitmap(r.Width, common.gameMainWindow.wordArea.ClientRectangle.Height);
+            wordAreaBitmap = new Bitmap(r.Width, r.Height);
             wordAreaGraphics = Graphics.FromImage(wordAreaBitmap);
             common.gameMainWindow.wordArea.Image = wordAreaBitmap;
             common.gameMainWindow.timeLeft.Text = "0:00";
@@ -619,14 +617,14 @@ namespace DalbeTro
         {
             int x = word.x + (i * letterWidth);
             int y = word.y;
-            Brush redBrush = new SolidBrush(Color.LimeGreen);
+            Brush lockedBrush = new SolidBrush(Color.LimeGreen);
             Brush backBrush = new SolidBrush(colors.dieBack);
             Brush foreBrush = new SolidBrush(colors.dieFore);
             Pen forePen = new Pen(colors.dieFore);
             Pen backPen = new Pen(colors.dieBack);
             SizeF size;
             g.FillRectangle(
-                selected ? foreBrush : word.locked[i] ? redBrush : backBrush,
+                selected ? foreBrush : word.locked[i] ? lockedBrush : backBrush,
                 x,
                 y,
                 letterWidth,
@@ -642,7 +640,7 @@ namespace DalbeTro
                 word.locked[i] ? new SolidBrush(Color.Black) : selected ? backBrush : foreBrush,
                 x + 1 + ((letterWidth - size.Width) / 2),
                 y + 1 + ((letterHeight - size.Height) / 2));
-            redBrush.Dispose(); backBrush.Dispose(); foreBrush.Dispose(); forePen.Dispose(); backPen.Dispose();
+            lockedBrush.Dispose(); backBrush.Dispose(); foreBrush.Dispose(); forePen.Dispose(); backPen.Dispose();
         }
         private static void displayWord(words word)
         {
@@ -829,13 +827,13 @@ namespace DalbeTro
             round.word = new words[options.words + 1];
             if (autoSave.inputOpen)
             {
-                bool error2 = false;
+                bool autoSaveError = false;
                 for (i = 0; i <= options.words; i++)
                 {
                     string line;
                     if (!autoSave.read(out line))
                     {
-                        error2 = true;
+                        autoSaveError = true;
                         break;
                     }
                     s = autoSave.decrypt(line, autoSaveKey);
@@ -843,7 +841,7 @@ namespace DalbeTro
                     round.word[i].value = s;
                     if (!autoSave.read(out line))
                     {
-                        error2 = true;
+                        autoSaveError = true;
                         break;
                     }
                     for (j = 0; j < s.Length; j++)
@@ -852,7 +850,7 @@ namespace DalbeTro
                     }
                     if (!autoSave.read(out line))
                     {
-                        error2 = true;
+                        autoSaveError = true;
                         break;
                     }
                     for (j = 0; j < s.Length; j++)
@@ -860,7 +858,7 @@ namespace DalbeTro
                         round.word[i].special[j] = (line[j] == 'T');
                     }
                 }
-                if (error2)
+                if (autoSaveError)
                 {
                     autoSave.closeRead();
                     autoSave.openAppend();
@@ -1043,16 +1041,16 @@ namespace DalbeTro
             int maxWidth;
             int n;
             int maxWord = 0;
-            int n1;
-            int n2 = round.word.GetUpperBound(0) + 1;
-            for (n = 0; n < n2; n++)
+            int wordIndex;
+            int wordCount = round.word.GetUpperBound(0) + 1;
+            for (n = 0; n < wordCount; n++)
             {
                 maxWord = Math.Max(maxWord, round.word[n].length);
             }
             // Fits square tiles to the area: the height is split into rows for every word plus one
             // spare row's worth of gaps, and the width by the longest word. With a 240x200 area, 5
             // words and a longest word of 8: min(199/6, 239/8) = min(33, 29) = 29-pixel tiles.
-            maxHeight = (wordAreaBitmap.Height - 1) / (n2 + 1);
+            maxHeight = (wordAreaBitmap.Height - 1) / (wordCount + 1);
             maxWidth = (wordAreaBitmap.Width - 1) / maxWord;
             letterHeight = Math.Min(maxHeight, maxWidth);
             letterHeightHalf = letterHeight / 2;
@@ -1061,16 +1059,16 @@ namespace DalbeTro
             wordFont = common.scaledFont(wordAreaGraphics, "X", letterWidth, letterHeight);
             // The vertical space left after the tiles is shared as equal gaps above, between and
             // below the words, and integer remainders are split to center the block.
-            int blankTileSpace = (wordAreaBitmap.Height - (n2 * letterHeight)) / (n2 + 1);
+            int blankTileSpace = (wordAreaBitmap.Height - (wordCount * letterHeight)) / (wordCount + 1);
             int offsetY;
-            offsetY = (wordAreaBitmap.Height - (((n2 + 1) * blankTileSpace) + (n2 * letterHeight))) / 2;
-            for (n1 = 0; n1 <= round.word.GetUpperBound(0); n1++)
+            offsetY = (wordAreaBitmap.Height - (((wordCount + 1) * blankTileSpace) + (wordCount * letterHeight))) / 2;
+            for (wordIndex = 0; wordIndex <= round.word.GetUpperBound(0); wordIndex++)
             {
-                round.word[n1].width = round.word[n1].length * letterWidth;
-                round.word[n1].height = letterHeight;
-                round.word[n1].x = (wordAreaBitmap.Width - round.word[n1].width) / 2;
-                round.word[n1].y = offsetY + ((n1 + 1) * blankTileSpace) + (n1 * letterHeight);
-                displayWord(round.word[n1]);
+                round.word[wordIndex].width = round.word[wordIndex].length * letterWidth;
+                round.word[wordIndex].height = letterHeight;
+                round.word[wordIndex].x = (wordAreaBitmap.Width - round.word[wordIndex].width) / 2;
+                round.word[wordIndex].y = offsetY + ((wordIndex + 1) * blankTileSpace) + (wordIndex * letterHeight);
+                displayWord(round.word[wordIndex]);
             }
             common.gameMainWindow.wordArea.Refresh();
             // A new animation tile is made each time, because its size follows the tile size
@@ -1095,7 +1093,7 @@ namespace DalbeTro
             buyLetterButton.resize(common.gameMainWindow.buyLetterButton);
             newRoundButton.resize(common.gameMainWindow.newRoundButton);
             Rectangle r = common.gameMainWindow.wordArea.ClientRectangle;
-            wordAreaBitmap = new Bitmap(r.Width, common.gameMainWindow.wordArea.ClientRectangle.Height);
+            wordAreaBitmap = new Bitmap(r.Width, r.Height);
             wordAreaGraphics = Graphics.FromImage(wordAreaBitmap);
             wordAreaGraphics.Clear(colors.back);
             common.gameMainWindow.wordArea.Image = wordAreaBitmap;
@@ -1321,7 +1319,7 @@ namespace DalbeTro
             // itself is logged once, and replaying it repeats those clicks.
             if (!inBuyLetterSwap)
             {
-                autoSaveLogEvent(logEventTypes.wordAreaClick, (wordIndex.ToString("D4")) + letterIndex.ToString("D4"));
+                autoSaveLogEvent(logEventTypes.wordAreaClick, wordIndex.ToString("D4") + letterIndex.ToString("D4"));
             }
             if ((wordIndex < 0) || (letterIndex < 0))
             {
@@ -1347,9 +1345,9 @@ namespace DalbeTro
                 }
                 // A click on a locked letter shows the word's definition only when every letter of
                 // that word is locked, and never during replay.
-                for (int letterIndx = 0; letterIndx < round.word[wordIndex].length; letterIndx++)
+                for (int i = 0; i < round.word[wordIndex].length; i++)
                 {
-                    if (!round.word[wordIndex].locked[letterIndx])
+                    if (!round.word[wordIndex].locked[i])
                     {
                         return;
                     }
@@ -1483,10 +1481,6 @@ namespace DalbeTro
             mouseDown = false;
             if (mouseDrag)
             {
-                // posX and posY are computed here but not used; the drop is worked out from the
-                // raw x and y.
-                int posX = Math.Min(Math.Max(x, round.word[selectedWord].x + 1), round.word[selectedWord].x + round.word[selectedWord].length * letterWidth - 1);
-                int posY = Math.Min(Math.Max(y, round.word[selectedWord].y + 1), round.word[selectedWord].y + letterHeight - 1);
                 animation.Visible = false;
                 animationActive = false;
                 int wordIndex = wordAreaPositionWord(y);

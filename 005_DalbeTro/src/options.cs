@@ -200,7 +200,7 @@ namespace DalbeTro
             myOptionsForm.minWordSizeCombo.SelectedItem = (4).ToString();
             myOptionsForm.maxWordSizeCombo.SelectedItem = (7).ToString();
             myOptionsForm.wordsCombo.SelectedItem = (4).ToString();
-            myOptionsForm.dictionaryCombo.SelectedItem = "Standard7";
+            myOptionsForm.dictionaryCombo.SelectedItem = options.dictionaryNameDefault;
             myOptionsForm.lockLettersOption.Checked = true;
             myOptionsForm.differentEndingsOption.Checked = true;
             myOptionsForm.soundsOption.Checked = true;
@@ -227,7 +227,7 @@ namespace DalbeTro
                 // standardGame default set above.
                 if (Enum.IsDefined(typeof(options.gameTypes), n))
                 {
-                    options.gameType = (options.gameTypes)int.Parse(val);
+                    options.gameType = (options.gameTypes)n;
                 }
             }
 
@@ -239,7 +239,7 @@ namespace DalbeTro
                 n = int.Parse(val);
                 if (Enum.IsDefined(typeof(options.gameModes), n))
                 {
-                    options.gameMode = (options.gameModes)int.Parse(val);
+                    options.gameMode = (options.gameModes)n;
                 }
             }
 
@@ -315,28 +315,28 @@ namespace DalbeTro
             if (val != null)
             {
                 // Only the exact string "1" reads as true. Any other stored text means false.
-                options.lockLetters = (val == "1" ? true : false);
+                options.lockLetters = (val == "1");
             }
 
             options.differentEndings = true;
             val = common.getRegValue(common.gameRegistry, "DifferentEndings");
             if (val != null) 
             {
-                options.differentEndings = (val == "1" ? true : false);
+                options.differentEndings = (val == "1");
             }
 
             options.playSounds = true;
             val = common.getRegValue(common.gameRegistry, "Sounds");
             if (val != null)
             {
-                options.playSounds = (val == "1" ? true : false);
+                options.playSounds = (val == "1");
             }
 
             options.showAnimation = true;
             val = common.getRegValue(common.gameRegistry, "ShowAnimation");
             if (val != null)
             {
-                options.showAnimation = (val == "1" ? true : false);
+                options.showAnimation = (val == "1");
             }
         }
 
@@ -353,7 +353,7 @@ namespace DalbeTro
             // which keeps min no greater than max.
             if (newMaxWordSize < minWordSize)
             {
-                myOptionsForm.minWordSizeCombo.SelectedItem = (string)myOptionsForm.maxWordSizeCombo.SelectedItem;
+                myOptionsForm.minWordSizeCombo.SelectedItem = myOptionsForm.maxWordSizeCombo.SelectedItem;
 
             }
         }
@@ -372,14 +372,14 @@ namespace DalbeTro
             // Pushes max up to the new min. Min 8 with max 7 makes max 8.
             if (newMinWordSize > maxWordSize)
             {
-                myOptionsForm.maxWordSizeCombo.SelectedItem = (string)myOptionsForm.minWordSizeCombo.SelectedItem;
+                myOptionsForm.maxWordSizeCombo.SelectedItem = myOptionsForm.minWordSizeCombo.SelectedItem;
             }
 
             // Keeps the word count no greater than the minimum word size. Min 3 with 4 words drops
             // words to 3.
             if (newMinWordSize < words)
             {
-                myOptionsForm.wordsCombo.SelectedItem = (string)myOptionsForm.minWordSizeCombo.SelectedItem;
+                myOptionsForm.wordsCombo.SelectedItem = myOptionsForm.minWordSizeCombo.SelectedItem;
             }
         }
 
@@ -655,7 +655,7 @@ namespace DalbeTro
             // that change can in turn raise max through minWordSizeChanged.
             if (words > minWordSize)
             {
-                myOptionsForm.minWordSizeCombo.SelectedItem = (string)myOptionsForm.wordsCombo.SelectedItem;
+                myOptionsForm.minWordSizeCombo.SelectedItem = myOptionsForm.wordsCombo.SelectedItem;
             }
         }
     }

@@ -236,8 +236,8 @@
             /// </summary>
             private static void displayWords()
                 {
-                int vTemp;
-                int hTemp;
+                int maxHeight;
+                int maxWidth;
                 int maxLength;
                 int i;
                 int ySpacing;
@@ -256,11 +256,11 @@
                     {
                     maxLength = Math.Max(maxLength,currentRoundItem.word[i].length);
                     }
-                vTemp = (wordAreaBitmap.Height - 1) / (numWords + 1);
+                maxHeight = (wordAreaBitmap.Height - 1) / (numWords + 1);
                 // A round where every word has length 0 would make maxLength 0 here and divide by
                 // zero.
-                hTemp = (wordAreaBitmap.Width - 1) / maxLength;
-                letterHeight = Math.Min(vTemp,hTemp);
+                maxWidth = (wordAreaBitmap.Width - 1) / maxLength;
+                letterHeight = Math.Min(maxHeight,maxWidth);
                 letterHeightHalf = letterHeight / 2;
                 letterWidth = letterHeight;
                 letterWidthHalf = letterWidth / 2;
@@ -292,7 +292,7 @@
             private static void doStatistics()
                 {
                 int[] newScore;
-                int time;
+                int today;
                 bool newHighScore;
                 DateTime now;
     
@@ -310,9 +310,9 @@
                     now = System.DateTime.Now;
                     // Date packed as month*1000000 + day*10000 + year, so a date of 3/14/2024
                     // gives 3142024. highScoresClick builds the same value to find today's entry.
-                    time = now.Month * 1000000 + System.DateTime.Now.Day * 10000 + System.DateTime.Now.Year;
+                    today = now.Month * 1000000 + now.Day * 10000 + now.Year;
                     newScore[0] = game.player[0].score;
-                    newHighScore = stats.addHighScore(0,time,newScore[0]);
+                    newHighScore = stats.addHighScore(0,today,newScore[0]);
                     stats.addLastScore(newScore);
                     stats.update();
                     if (newHighScore)
@@ -353,7 +353,7 @@
             /// </summary>
             public static void highScoresClick(object sender)
                 {
-                int time;
+                int today;
                 highScoresList list;
                 int i;
                 int bestScore;
@@ -362,7 +362,7 @@
                 DateTime now;
     
                 now = System.DateTime.Now;
-                time = now.Month * 1000000 + System.DateTime.Now.Day * 10000 + System.DateTime.Now.Year;
+                today = now.Month * 1000000 + now.Day * 10000 + now.Year;
                 list = new highScoresList(stats.lists.GetUpperBound(0) + 1);
                 list.title[0] = "Score";
                 // Copy high scores
@@ -373,7 +373,7 @@
                         {
                         list.date[0,i] = stats.lists[0,i].dateString();
                         list.score[0,i] = stats.lists[0,i].value.ToString();
-                        list.highlight[0,i] = stats.lists[0,i].value == game.player[0].score && time == stats.lists[0,i].date;
+                        list.highlight[0,i] = stats.lists[0,i].value == game.player[0].score && today == stats.lists[0,i].date;
                         }
                     else
                         {
@@ -405,7 +405,7 @@
                 // A fresh bitmap per call keeps it the same size as the word area after a resize;
                 // the one before is freed.
                 if (wordAreaBitmap != null) { wordAreaGraphics.Dispose(); wordAreaBitmap.Dispose(); }
-                wordAreaBitmap = new Bitmap(r.Width,myResultsForm.wordArea.ClientRectangle.Height);
+                wordAreaBitmap = new Bitmap(r.Width,r.Height);
                 wordAreaGraphics = Graphics.FromImage(wordAreaBitmap);
                 myResultsForm.wordArea.Image = wordAreaBitmap;
                 myResultsForm.player1TotalScore.Text = game.player[0].score.ToString();
