@@ -146,8 +146,8 @@ namespace DalbeTro
                 float animationLeft, animationTop;
                 // Step per frame in pixels. Example: letterSize 40 moving from column 1 to column
                 // 4 with n=5 gives 3*40/5=24 pixels per step.
-                float deltaX = (float)(((toCol - fromCol)) * letterSize) / (float)n;
-                float deltaY = (float)((toRow - fromRow) * letterSize) / (float)n;
+                float deltaX = (float)((toCol - fromCol) * letterSize) / n;
+                float deltaY = (float)((toRow - fromRow) * letterSize) / n;
 
                 animationLeft = animation.Left;
                 animationTop = animation.Top;
@@ -181,8 +181,6 @@ namespace DalbeTro
         private static void animationStart(int fromRow, int fromCol, Char letter)
         {
             letterStruct nextLetter = new letterStruct();
-            SolidBrush dieFill = new System.Drawing.SolidBrush(Color.Black);
-            Pen dieOutline = new System.Drawing.Pen(Color.Black);
  
             // move animation to From position
             animation.Left = common.gameMainWindow.letters.Left + fromCol * letterSize;
@@ -904,7 +902,7 @@ namespace DalbeTro
         private static bool checkWildCardSpelling(string word, out string actualWord)
         {
             int j, dictionaryIndex = 0;
-            bool flag;
+            bool startsWords;
             char[] wildCard = new char[word.Length];
             int[] wildCardIndex = new int[word.Length];
             int nextWildCard = 0;
@@ -927,7 +925,7 @@ namespace DalbeTro
                     letters[wildCardIndex[j]] = wildCard[j];
                 }
                 dictionaryIndex = 0;
-                if (dictionary.check(letters, out flag, ref dictionaryIndex))
+                if (dictionary.check(letters, out startsWords, ref dictionaryIndex))
                 {
                     // On a hit, actualWord holds the substituted spelling in upper case. The
                     // caller uses it to show which letter each '?' stands for.
@@ -1333,7 +1331,7 @@ namespace DalbeTro
 
         private static void lettersClick(int col, int row) {
             int newCol, newRow;
-            int row_it;
+            int freeCol;
 
             // The click is logged as raw pixels, two 4-digit fields, before any state change, so
             // replay goes through the same path.
@@ -1348,14 +1346,14 @@ namespace DalbeTro
                 {
                     // tapping on a placed letter, move it back to the first
                     // free position in the top row
-                    for (row_it = 0; row_it <= p.letters.GetUpperBound(1); row_it++) {
-                        if (p.letters[unusedRow, row_it].value == ' ') {
-                            p.letters[unusedRow, row_it].value = p.letters[newRow, newCol].value;
-                            p.letters[unusedRow, row_it].dieIndex = p.letters[newRow, newCol].dieIndex;
+                    for (freeCol = 0; freeCol <= p.letters.GetUpperBound(1); freeCol++) {
+                        if (p.letters[unusedRow, freeCol].value == ' ') {
+                            p.letters[unusedRow, freeCol].value = p.letters[newRow, newCol].value;
+                            p.letters[unusedRow, freeCol].dieIndex = p.letters[newRow, newCol].dieIndex;
                             p.letters[newRow, newCol].value = ' ';
                             // The letter always returns to the top row, row 0; the word it left is
                             // checked again.
-                            animationDo(newRow, newCol, 0, row_it, p.letters[0, row_it].value);
+                            animationDo(newRow, newCol, 0, freeCol, p.letters[0, freeCol].value);
                             checkLetters();
                             break;
                         }
@@ -1410,13 +1408,11 @@ namespace DalbeTro
         }
 
         private static void letterGraphicsInitialize(ref System.Drawing.Graphics g, ref System.Drawing.Bitmap b, System.Drawing.Color dieColor, System.Drawing.Color backColor) {
-            Pen backColorTEMP = new Pen(common.gameMainWindow.BackColor);
-            Pen dieColorTEMP = new Pen(dieColor);
             Pen lineColor = new Pen(Color.DimGray);
             SolidBrush dieFill = new SolidBrush(dieColor);
             SolidBrush shadowFill = new SolidBrush(Color.DimGray);
-            int newBitMapX, newBitMapY;
-            int newBitMapZ;
+            int newRed, newGreen;
+            int newBlue;
             int c, r, w, h;
             System.Random randomNumbers = new Random();
 
@@ -1447,10 +1443,10 @@ namespace DalbeTro
                     Color thisPixel;
                     thisPixel = b.GetPixel(c, r);
                     if (thisPixel.ToArgb() != common.gameMainWindow.BackColor.ToArgb()) {
-                        newBitMapX = System.Math.Max(0, System.Math.Min(255, thisPixel.R + (randomNumbers.Next(20) - 10)));
-                        newBitMapY = System.Math.Max(0, System.Math.Min(255, thisPixel.G + (randomNumbers.Next(20) - 10)));
-                        newBitMapZ = System.Math.Max(0, System.Math.Min(255, thisPixel.B + (randomNumbers.Next(20) - 10)));
-                        b.SetPixel(c, r, Color.FromArgb(newBitMapX, newBitMapY, newBitMapZ));
+                        newRed = System.Math.Max(0, System.Math.Min(255, thisPixel.R + (randomNumbers.Next(20) - 10)));
+                        newGreen = System.Math.Max(0, System.Math.Min(255, thisPixel.G + (randomNumbers.Next(20) - 10)));
+                        newBlue = System.Math.Max(0, System.Math.Min(255, thisPixel.B + (randomNumbers.Next(20) - 10)));
+                        b.SetPixel(c, r, Color.FromArgb(newRed, newGreen, newBlue));
 
                     }
                 }
@@ -1642,76 +1638,76 @@ namespace DalbeTro
         }
 
         private static void scoreRound(game.scoreTypes scoreType) {
-            ttButton tbtn = null;
-            Label lbl = null;
+            ttButton button = null;
+            Label label = null;
             autoSaveLogEvent(logEventTypes.scoreRound, Convert.ToInt32(scoreType).ToString("D2"));
             int score;
             switch (scoreType) {
                 case game.scoreTypes.letters2:
-                    tbtn = ttLetters2;
-                    lbl = common.gameMainWindow.letters2;
+                    button = ttLetters2;
+                    label = common.gameMainWindow.letters2;
                     break;
                 case game.scoreTypes.letters3:
-                    tbtn = ttLetters3;
-                    lbl = common.gameMainWindow.letters3;
+                    button = ttLetters3;
+                    label = common.gameMainWindow.letters3;
                     break;
                 case game.scoreTypes.letters4:
-                    tbtn = ttLetters4;
-                    lbl = common.gameMainWindow.letters4;
+                    button = ttLetters4;
+                    label = common.gameMainWindow.letters4;
                     break;
                 case game.scoreTypes.letters5:
-                    tbtn = ttLetters5;
-                    lbl = common.gameMainWindow.letters5;
+                    button = ttLetters5;
+                    label = common.gameMainWindow.letters5;
                     break;
                 case game.scoreTypes.letters6:
-                    tbtn = ttLetters6;
-                    lbl = common.gameMainWindow.letters6;
+                    button = ttLetters6;
+                    label = common.gameMainWindow.letters6;
                     break;
                 case game.scoreTypes.word1:
-                    tbtn = ttWord1;
-                    lbl = common.gameMainWindow.word1;
+                    button = ttWord1;
+                    label = common.gameMainWindow.word1;
                     break;
                 case game.scoreTypes.words2:
-                    tbtn = ttWords2;
-                    lbl = common.gameMainWindow.words2;
+                    button = ttWords2;
+                    label = common.gameMainWindow.words2;
                     break;
                 case game.scoreTypes.words3:
-                    tbtn = ttWords3;
-                    lbl = common.gameMainWindow.words3;
+                    button = ttWords3;
+                    label = common.gameMainWindow.words3;
                     break;
                 case game.scoreTypes.consonants:
-                    tbtn = ttConsonants;
-                    lbl = common.gameMainWindow.consonants;
+                    button = ttConsonants;
+                    label = common.gameMainWindow.consonants;
                     break;
                 case game.scoreTypes.vowels:
-                    tbtn = ttVowels;
-                    lbl = common.gameMainWindow.vowels;
+                    button = ttVowels;
+                    label = common.gameMainWindow.vowels;
                     break;
                 case game.scoreTypes.bobzee:
-                    tbtn = ttBobzee;
-                    lbl = common.gameMainWindow.bobzee;
+                    button = ttBobzee;
+                    label = common.gameMainWindow.bobzee;
                     break;
                 case game.scoreTypes.chance:
-                    tbtn = ttChance;
-                    lbl = common.gameMainWindow.chance;
+                    button = ttChance;
+                    label = common.gameMainWindow.chance;
                     break;
             }
             // The button text holds the offered score. "0" means scoring a category with nothing
             // earned, and it plays the bad sound.
-            if (tbtn.text == "0") {
+            if (button.text == "0") {
                 common.playSound(common.sounds.badResult);
             } else {
                 common.playSound((scoreType == game.scoreTypes.bobzee) ? common.sounds.largeResult : common.sounds.usedButton);
             }
             // The score is taken from the button text, so the value shown is exactly the value
             // recorded.
-            score = Convert.ToInt32(tbtn.text);
-            lbl.Text = tbtn.text;
-            lbl.BackColor = colors.fore;
-            lbl.ForeColor = colors.back;
-            lbl.Visible = true;
-            tbtn.visible = false;
-            lbl.Refresh();
+            score = Convert.ToInt32(button.text);
+            label.Text = button.text;
+            label.BackColor = colors.fore;
+            label.ForeColor = colors.back;
+            label.Visible = true;
+            button.visible = false;
+            label.Refresh();
 
             switch (scoreType) {
                 case game.scoreTypes.letters2:
@@ -1769,7 +1765,7 @@ namespace DalbeTro
             if ( ! autoSave.inputOpen) {
                 System.Threading.Thread.Sleep(500);
             }
-            resetScore(lbl);
+            resetScore(label);
             resetScore(common.gameMainWindow.subtotal);
             resetScore(common.gameMainWindow.bonus);
             resetScore(common.gameMainWindow.leftTotal);

@@ -120,7 +120,7 @@ namespace DalbeTro
 		public static void defaultClick(object sender)
 		{
 			myOptionsForm.gameModeCombo.SelectedItem = "Single Player";
-			myOptionsForm.dictionaryCombo.SelectedItem = "Standard7";
+			myOptionsForm.dictionaryCombo.SelectedItem = dictionaryNameDefault;
 			myOptionsForm.soundsOption.Checked = true; 
 			myOptionsForm.showAnimationOption.Checked = true;
 		}

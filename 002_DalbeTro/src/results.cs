@@ -224,38 +224,38 @@ namespace DalbeTro
         public static void highScoresClick(object sender)
         {
             int i, n;
-            highScoresList hsl;
+            highScoresList list;
 
             int scoreBest;
             int scoreAve;
             int scoreWorst;
 
             n = DateTime.Now.Month * 1000000 + DateTime.Now.Day * 10000 + DateTime.Now.Year;
-            hsl = new highScoresList(stats.lists.GetUpperBound(0) + 1);
-            hsl.title[0] = "Score";
+            list = new highScoresList(stats.lists.GetUpperBound(0) + 1);
+            list.title[0] = "Score";
             for (i = 0; i <= stats.lists.GetUpperBound(1); ++i)
             {
                 // A date of 0 marks an empty high-score slot, which is left blank and not
                 // highlighted.
                 if (stats.lists[0,i].date != 0)
                 {
-                    hsl.date[0,i] = stats.lists[0,i].dateString();
-                    hsl.score[0,i] = stats.lists[0,i].value.ToString();
+                    list.date[0,i] = stats.lists[0,i].dateString();
+                    list.score[0,i] = stats.lists[0,i].value.ToString();
                     // An entry is highlighted only when both its value and its date match the
                     // current player's total and today, so an equal score from another day stays
                     // plain.
-                    hsl.highlight[0, i] = (stats.lists[0,i].value == game.player[0].grandTotal) && (n == stats.lists[0,i].date);
+                    list.highlight[0, i] = (stats.lists[0,i].value == game.player[0].grandTotal) && (n == stats.lists[0,i].date);
                 }
                 else
                 {
-                    hsl.highlight[0,i] = false;
+                    list.highlight[0,i] = false;
                 }
             }
             calculateOverallStats(0, out scoreBest, out scoreAve, out scoreWorst);
-            hsl.bestScore[0] = scoreBest.ToString();
-            hsl.averageScore[0] = scoreAve.ToString();
-            hsl.worstScore[0] = scoreWorst.ToString();
-            highScores.show(hsl, myResultsForm);
+            list.bestScore[0] = scoreBest.ToString();
+            list.averageScore[0] = scoreAve.ToString();
+            list.worstScore[0] = scoreWorst.ToString();
+            highScores.show(list, myResultsForm);
         }
 
         public static void newGameClick(object sender)
