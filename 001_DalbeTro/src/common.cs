@@ -527,7 +527,7 @@ internal struct common
             Font wordFont = new Font(gameMainWindow.Font.Name, fontSize, FontStyle.Regular);
             SizeF textSize = g.MeasureString(letters, wordFont);
             wordFont.Dispose();
-            if (textSize.Width + 1.0 > (float)width || textSize.Height + 1.0 > (float)height)
+            if (textSize.Width + 1.0 > width || textSize.Height + 1.0 > height)
                 break;
             fontSize++;
             }
@@ -541,14 +541,14 @@ internal struct common
 	//		int seconds -	Time in seconds
 	//--------------------------------------------------------------------------------------------
    {
-		// For example, 125 seconds gives minutes 2 and seond 5, shown as "2:05"; 600 gives
+		// For example, 125 seconds gives minutes 2 and secondsPart 5, shown as "2:05"; 600 gives
 		// "10:00".
 		int minutes = seconds / 60;
-		int seond = seconds - minutes * 60;
-		if (seond < 10)
-			return (minutes.ToString() + ":0" + seond.ToString());
+		int secondsPart = seconds - minutes * 60;
+		if (secondsPart < 10)
+			return (minutes.ToString() + ":0" + secondsPart.ToString());
 		else
-			return (minutes.ToString() + ":" + seond.ToString());
+			return (minutes.ToString() + ":" + secondsPart.ToString());
 		}
 	}
 }

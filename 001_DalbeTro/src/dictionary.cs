@@ -17,7 +17,7 @@ namespace DalbeTro
 
 		// dictionary words are packed five bits per letter into 32-bit words
 		static readonly int[] wordMasks = new int[]{0, 0, 0, 
-			unchecked((int)0x3e000000), 0x3ff00000, 0x3fff8000, 0x3ffffc00, 0x3fffffe0, 0x3fffffff};
+			0x3e000000, 0x3ff00000, 0x3fff8000, 0x3ffffc00, 0x3fffffe0, 0x3fffffff};
 
 		// the index of a given word in the dictionary points to a (32-bit) word
 		// that contains the number of (32-bit) words for all the words starting
@@ -29,7 +29,7 @@ namespace DalbeTro
 		/// <summary>
 		/// Clears the continuation flag and leaves the 31 bits of letter data.
 		/// </summary>
-		const Int32 notExtraWordMask = ~(Int32)extraWordMask;
+		const Int32 notExtraWordMask = ~extraWordMask;
 
 		/// <summary>
 		/// Letters are stored as 1..26 ('a' - ascBase). A 5-bit field of 0 marks the end of the
@@ -48,7 +48,7 @@ namespace DalbeTro
 		/// <summary>
 		/// Subtracting ascBase maps 'a' to 1, so that 0 stays free as the terminator.
 		/// </summary>
-		const int ascBase = (int)'a' - 1;
+		const int ascBase = 'a' - 1;
 		/// <summary>
 		/// Growth step, in ints, for dictArray. It is also the headroom left after a load.
 		/// </summary>
@@ -343,8 +343,8 @@ namespace DalbeTro
 			int wordFragment;
 
 			// first two letters of words stored as indexes into 26x26 array of indexes
-			word[0] = (char)(i + (int)'a');
-			word[1] = (char)(j + (int)'a');
+			word[0] = (char)(i + 'a');
+			word[1] = (char)(j + 'a');
 			word.length = 2;
 
 			wordFragment = dictArray[k + retVal++];
@@ -475,8 +475,8 @@ namespace DalbeTro
 		{
 			int wordFragment;
 			int len = word.length;
-			i = ((int)word[0]) - (int)'a';
-			j = ((int)word[1]) - (int)'a';
+			i = word[0] - 'a';
+			j = word[1] - 'a';
 			// A two-letter word becomes the lone value 0. This is the value check tests for.
 			if (len <= 2) 
 			{
@@ -601,7 +601,7 @@ namespace DalbeTro
 				if (word[i] >= 'a' && word[i] <= 'z')
 					word[wordLength++] = word[i];
 				if (word[i] >= 'A' && word[i] <= 'Z')
-					word[wordLength++] = (char)(((int)word[i] - (int)'A') + (int)'a');
+					word[wordLength++] = (char)(word[i] - 'A' + 'a');
 			}
 			word.length = wordLength;
 		}
@@ -616,7 +616,7 @@ namespace DalbeTro
 		{
 			myString[] dictionaryName;
 			string[] dictionaryFileName;
-			string[] dictionaryFileName2;
+			string[] dictionariesFolderFileName;
 			int i;
 
 			if (dictionariesFolder == common.gameFolder)
@@ -630,12 +630,12 @@ namespace DalbeTro
 			{
 				int len = 0;
 				dictionaryFileName = Directory.GetFiles(common.gameFolder, "*.dct");
-				dictionaryFileName2 = Directory.GetFiles(dictionariesFolder, "*.dct");
-				dictionaryName = new myString[1 + dictionaryFileName.GetUpperBound(0) + 1 + dictionaryFileName2.GetUpperBound(0)];
+				dictionariesFolderFileName = Directory.GetFiles(dictionariesFolder, "*.dct");
+				dictionaryName = new myString[1 + dictionaryFileName.GetUpperBound(0) + 1 + dictionariesFolderFileName.GetUpperBound(0)];
 				for (i = 0; i <= dictionaryFileName.GetUpperBound(0); i++)
 					dictionaryName[len++] = new myString(Path.GetFileNameWithoutExtension(dictionaryFileName[i]));
-				for (i = 0; i <= dictionaryFileName2.GetUpperBound(0); i++)
-					dictionaryName[len++] = new myString(Path.GetFileNameWithoutExtension(dictionaryFileName2[i]));
+				for (i = 0; i <= dictionariesFolderFileName.GetUpperBound(0); i++)
+					dictionaryName[len++] = new myString(Path.GetFileNameWithoutExtension(dictionariesFolderFileName[i]));
 			}
 			return dictionaryName;
 		}
@@ -772,12 +772,12 @@ namespace DalbeTro
 			// create list of words wordList
 			for (i = 0; i <= 25; i++)
 			{
-				prefix[0] = (char)(((int)'a') + i);
+				prefix[0] = (char)('a' + i);
 				for (j = 0; j <= 25; j++)
 				{
 					if (dictIndex[i, j] != -1)
 					{
-						prefix[1] = (char)(((int)'a') + j);
+						prefix[1] = (char)('a' + j);
 						// Each prefix is shown as "xy..." with a "?" placeholder child. The
 						// placeholder makes the node expandable. expandNode fills in the real
 						// words on demand.
@@ -1017,7 +1017,7 @@ namespace DalbeTro
 						else if (ch >= 'a' && ch <= 'z')
 							word.append(ch);
 						else if (ch >= 'A' && ch <= 'Z')
-							word.append((char)(((int)ch - (int)'A') + (int)'a'));
+							word.append((char)(ch - 'A' + 'a'));
 						else if (ch > ' ')
 						{
 							skipWord = true;

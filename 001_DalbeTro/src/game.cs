@@ -103,8 +103,8 @@ steps = 5;
 }else{
 steps = 3;
 }
-xLevel = (float)((toX - fromX) * gridSpacing) / (float)steps;
-yLevel = (float)((toY - fromY) * gridSpacing) / (float)steps;
+xLevel = (float)((toX - fromX) * gridSpacing) / steps;
+yLevel = (float)((toY - fromY) * gridSpacing) / steps;
 currentX = common.gameMainWindow.animation.Left;
 currentY = common.gameMainWindow.animation.Top;
 common.gameMainWindow.animation.Refresh();
@@ -600,20 +600,20 @@ char[,] tempBoard = new char[13,13];
 int f;
 int g;
 string tempString;
-int c;
-int e;
+int blockColumns;
+int blockRows;
 if (firstRow != -1){
-e = (lastRow - firstRow) + 1;
-c = (lastColumn - firstColumn) + 1;
-for (g = 0; g < c; g++){
-for (f = 0; f < e; f++){
+blockRows = (lastRow - firstRow) + 1;
+blockColumns = (lastColumn - firstColumn) + 1;
+for (g = 0; g < blockColumns; g++){
+for (f = 0; f < blockRows; f++){
 tempBoard[g,f] = gameBoard[firstColumn + g,firstRow + f];
 gameBoard[firstColumn + g,firstRow + f] = ' ';
 }
 }
 }else{
-e = 0;
-c = 0;
+blockRows = 0;
+blockColumns = 0;
 }
 tempString = "";
 // All tray letters are collected from the bottom row upward and then laid out again for the new
@@ -634,14 +634,12 @@ diceRow = boardSize;
 }else{
 diceRow = boardSize - 1;
 }
-if(e > 0){
-g = ((diceRow - 1) - e) / 2;
-f = (boardSize - c) / 2;
-for(g = 0; g < c; g++){
-for(f = 0; f < e; f++){
+if(blockRows > 0){
+for(g = 0; g < blockColumns; g++){
+for(f = 0; f < blockRows; f++){
 // The kept block is centred in the new play area. For example, a 5-column block on a 12 board
 // starts at column (12-5)/2 = 3.
-gameBoard[g + ((boardSize - c) / 2),(f + (((diceRow - 1) - e) / 2))] = tempBoard[g,f];
+gameBoard[g + ((boardSize - blockColumns) / 2),(f + (((diceRow - 1) - blockRows) / 2))] = tempBoard[g,f];
 }
 }
 }
@@ -869,8 +867,6 @@ public static void dictionaryEditorExit(string word){
 }
 
 private static void dieGraphicsInitialize(ref System.Drawing.Graphics g, ref System.Drawing.Bitmap b, System.Drawing.Color dieColor, System.Drawing.Color backColor){
-System.Drawing.Pen backPen = new System.Drawing.Pen(common.gameMainWindow.BackColor);
-System.Drawing.Pen highPen = new System.Drawing.Pen(dieColor);
 System.Drawing.Pen shadowPen = new System.Drawing.Pen(System.Drawing.Color.DimGray);
 System.Drawing.SolidBrush shadowBrush = new System.Drawing.SolidBrush(System.Drawing.Color.DimGray);
 System.Drawing.SolidBrush foreBrush = new System.Drawing.SolidBrush(dieColor);
@@ -995,8 +991,8 @@ g.DrawString(
 convertWildCard(letter).ToString(),
 gameFont,
 (backColor == colorNormal ? dieForeBrush : blackBrush),
-((float)x) + (gridSpacing - size.Width) / 2,
-((float)y) + ((gridSpacing - 1) - size.Height) / 2
+x + (gridSpacing - size.Width) / 2,
+y + ((gridSpacing - 1) - size.Height) / 2
 );
 }
 common.gameMainWindow.gameBoard.Invalidate(rect);

@@ -92,12 +92,12 @@ public class statistics
 		               myStream.Close();
 		               return;
 		               }
-		            int numLists2 = myReader.ReadInt32();
+		            int storedNumLists = myReader.ReadInt32();
 		            // A record that does not match is skipped without being read:
 		            // (numLastScores*numLists + 2*numLists*numScoresPerList) Int32 values. For
 		            // example, with 10 last scores, 2 lists and 5 per list, that is 4*(20+20) =
 		            // 160 bytes.
-		            myStream.Position += 4 * (numLastScores * numLists2 + 2 * numLists2 * numScoresPerList);
+		            myStream.Position += 4 * (numLastScores * storedNumLists + 2 * storedNumLists * numScoresPerList);
 		            }
 		         myReader.Close();
 		         myStream.Close();
@@ -310,7 +310,7 @@ public class statistics
             // example, 12030405 gives "12/03/05".
             int year = date / 1000000;
             int month = (date % 1000000) / 10000;
-            int day = (int)(date % 100);
+            int day = date % 100;
             return (year.ToString("00") + "/" + month.ToString("00") + "/" + day.ToString("00"));
             }
         }

@@ -617,8 +617,8 @@ namespace DalbeTro
         {
             Bitmap newPage = new Bitmap(_width, _height);
             Graphics g = Graphics.FromImage(newPage);
-            Brush brush2 = new SolidBrush(_backColor);
-            Brush brush3 = new SolidBrush(_foreColor);
+            Brush backBrush = new SolidBrush(_backColor);
+            Brush foreBrush = new SolidBrush(_foreColor);
 
             Pen borderPen;
             Pen flashPen = new Pen(_outlineColor);
@@ -627,15 +627,11 @@ namespace DalbeTro
             // unfilled edges match the form.
             g.Clear(newButton.Parent.BackColor);
 
-            var
-            x = 0f;
-            var
-            y = 0f;
-            var
-            measuredStringF = new SizeF();
+            float x, y;
+            SizeF measuredStringF;
             Pen pen;
             int step;
-            ImageAttributes ImgRepeat;
+            ImageAttributes imageAttribute;
 
             // flashed
             Color lNewOutline;
@@ -714,7 +710,7 @@ namespace DalbeTro
 
                     break;
                 case types.rectangle:
-                    g.FillRectangle(brush2, 0, 0, _width - 1, _height - 1);
+                    g.FillRectangle(backBrush, 0, 0, _width - 1, _height - 1);
                     // The raised style draws two-pixel bevels, light on the top and left and dark
                     // on the bottom and right, and swaps them when selected to look sunken. When
                     // flashed, all four lines use the outline color.
@@ -785,7 +781,7 @@ namespace DalbeTro
 
                     break;
                 case types.flatRectangle:
-                    g.FillRectangle(brush2, 0, 0, _width - 1, _height - 1);
+                    g.FillRectangle(backBrush, 0, 0, _width - 1, _height - 1);
                     // For the flat style, selection shows only as a white outline. flashed has no
                     // effect here.
                     if (selected)
@@ -802,16 +798,16 @@ namespace DalbeTro
 
             if (_image != null)
             {
-                ImgRepeat = new ImageAttributes();
+                imageAttribute = new ImageAttributes();
 
                 // Images and text are centered using integer or float halves of the leftover
                 // space. For example, a 40-wide button with a 16-wide image gives x = 12. When
                 // selected, the content shifts right by 2 pixels to look pressed in.
                 x = (1 + _width - _image.Width) / 2;
                 y = (1 + _height - _image.Height) / 2;
-                ImgRepeat.SetColorKey(imageTransparentColor, imageTransparentColor);
+                imageAttribute.SetColorKey(imageTransparentColor, imageTransparentColor);
 
-                g.DrawImage(_image, new Rectangle((int)x + (selected ? 2 : 0), (int)y, _image.Width, _image.Height), 0, 0, _image.Width, _image.Height, GraphicsUnit.Pixel, ImgRepeat);
+                g.DrawImage(_image, new Rectangle((int)x + (selected ? 2 : 0), (int)y, _image.Width, _image.Height), 0, 0, _image.Width, _image.Height, GraphicsUnit.Pixel, imageAttribute);
 
             }
             else if (_text != "")
@@ -838,7 +834,7 @@ namespace DalbeTro
                         break;
                 }
                 y = (1 + _height - measuredStringF.Height) / 2;
-                g.DrawString(_text, font, brush3, x + (selected ? 2 : 0), y);
+                g.DrawString(_text, font, foreBrush, x + (selected ? 2 : 0), y);
             }
 
             return newPage;

@@ -972,17 +972,17 @@ namespace DalbeTro
                                 rootWord = getWord(words, rootWordDefinitionID);
                                 rootWordNumWordBytes = words.block[rootWordDefinitionID];
                                 rootWordNumDefinitions = words.block[rootWordDefinitionID + 1];
-                                defClass[] def2 = getDefinitions(type, rootWord, words, rootWordDefinitionID + 2 + rootWordNumWordBytes, rootWordNumDefinitions, defs);
+                                defClass[] rootDefinitions = getDefinitions(type, rootWord, words, rootWordDefinitionID + 2 + rootWordNumWordBytes, rootWordNumDefinitions, defs);
 
-                                defClass[] both = new defClass[def2.GetUpperBound(0) + 1 + (definition.GetUpperBound(0) + 1)];
+                                defClass[] both = new defClass[rootDefinitions.GetUpperBound(0) + 1 + (definition.GetUpperBound(0) + 1)];
                                 temp = 0;
                                 for (int k2 = 0; k2 <= definition.GetUpperBound(0); k2++)
                                 {
                                     both[temp++] = definition[k2];
                                 }
-                                for (int k2 = 0; k2 <= def2.GetUpperBound(0); k2++)
+                                for (int k2 = 0; k2 <= rootDefinitions.GetUpperBound(0); k2++)
                                 {
-                                    both[temp++] = def2[k2];
+                                    both[temp++] = rootDefinitions[k2];
                                 }
                                 definition = both;
                             }
@@ -1263,8 +1263,8 @@ namespace DalbeTro
                     // An escaped char is followed by its code value in two 5-bit codes, high then
                     // low, which only covers values below 1024.
                     addPackedCharToBytes(31, ref byteIndex, ref shiftIndex, ref tempBytes);
-                    addPackedCharToBytes(((int)c) >> 5, ref byteIndex, ref shiftIndex, ref tempBytes);
-                    addPackedCharToBytes(((int)c) & 0x1f, ref byteIndex, ref shiftIndex, ref tempBytes);
+                    addPackedCharToBytes(c >> 5, ref byteIndex, ref shiftIndex, ref tempBytes);
+                    addPackedCharToBytes(c & 0x1f, ref byteIndex, ref shiftIndex, ref tempBytes);
                 }
             }
 
@@ -1319,7 +1319,7 @@ namespace DalbeTro
             words.blockFileSize = wordsBlockSize - 4064;
             // Map the start of each root entry, for quick lookup by def entry.
             words.wordIDs = new int[firstLetters];
-            int ii = 0;
+            int id = 0;
             int index = 0;
             int defIndex;
             int numDefinitionIDs;
@@ -1328,7 +1328,7 @@ namespace DalbeTro
             // in this list.
             while (index < words.block.blockFileSize)
             {
-                words.wordIDs[ii++] = index;
+                words.wordIDs[id++] = index;
                 defIndex = words.block[index++];
                 numDefinitionIDs = words.block[index++];
                 index += defIndex;
@@ -1354,11 +1354,11 @@ namespace DalbeTro
             defs.blockFileSize = defBlockSize - 8;
 
             defs.defIDs = new int[defBlocks];
-            ii = 0;
+            id = 0;
             index = 0;
             while (index < defs.block.blockFileSize)
             {
-                defs.defIDs[ii++] = index;
+                defs.defIDs[id++] = index;
                 numDefinitionIDs = defs.block[index++];	// number of word IDs
                 numRootWords = defs.block[index++];	// number of definition bytes
                 index += 2 * numDefinitionIDs + numRootWords;
