@@ -3,8 +3,8 @@
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
 case "${1:-}" in
-  FreeDict) dir=003_DalbeTro ;; Hangman) dir=004_DalbeTro ;; Scramble) dir=005_DalbeTro ;;
-  Bobzee) dir=002_DalbeTro ;; Bobbage) dir=001_DalbeTro ;;
+  FreeDict) dir=FreeDict ;; Hangman) dir=Hangman ;; Scramble) dir=Scramble ;;
+  Bobzee) dir=Bobzee ;; Bobbage) dir=Bobbage ;;
   *) echo "usage: bash start.sh FreeDict|Hangman|Scramble|Bobzee|Bobbage" >&2; exit 2 ;;
 esac
 exe=$here/$dir/bin/Debug/net48/$1.exe

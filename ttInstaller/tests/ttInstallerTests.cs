@@ -78,8 +78,8 @@ namespace SolleLin.Tests
         [Fact]
         public void theSoftwareBundleHoldsTheGamesTheirSoundsAndHelp()
         {
-            foreach (string game in new[] { "001_DalbeTro/bin/Debug/net48/Bobbage.exe", "002_DalbeTro/bin/Debug/net48/Bobzee.exe", "003_DalbeTro/bin/Debug/net48/FreeDict.exe",
-                "004_DalbeTro/bin/Debug/net48/Hangman.exe", "005_DalbeTro/bin/Debug/net48/Scramble.exe", "stubs/placeholders/Bobble.exe", "stubs/placeholders/DalbeTroBobble.htm",
+            foreach (string game in new[] { "Bobbage/bin/Debug/net48/Bobbage.exe", "Bobzee/bin/Debug/net48/Bobzee.exe", "FreeDict/bin/Debug/net48/FreeDict.exe",
+                "Hangman/bin/Debug/net48/Hangman.exe", "Scramble/bin/Debug/net48/Scramble.exe", "stubs/placeholders/Bobble.exe", "stubs/placeholders/DalbeTroBobble.htm",
                 "data/ReadMe.rtf", "data/Standard7.dct" })
                 kit(Path.Combine(root, game));
             kit(new[] { "badResult", "clockTick", "goodResult", "letterClick", "milestone", "startGame", "timeExpired", "victory" }.Select(s => Path.Combine(root, "data", s + ".wav")).ToArray());
