@@ -32,6 +32,6 @@ namespace DalbeTro
         /// <summary>
         /// Wild Card Letters
         /// </summary>
-        public string WCLetters;
+        public string wildCardLetters;
     }
 }

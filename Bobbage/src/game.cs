@@ -58,7 +58,7 @@ private static int score;
 public static int secondsLeft;
 private static int selectedBoardX;
 private static int selectedBoardY;
-private static string WCLetters;
+private static string wildCardLetters;
 
 private enum logEventTypes{
 checkClick,
@@ -294,10 +294,10 @@ int wordY = 0;
 
 // Every pair from AA to ZZ (676 pairs, 1352 characters) is rebuilt on each pass, so the wildcard
 // choices always start from all possibilities before checkWildCardSpelling narrows them.
-WCLetters = "";
+wildCardLetters = "";
 for (i = 0; i < 26; i++){
 for (tempY = 0; tempY < 26; tempY++){
-WCLetters += ((char)(65 + i)).ToString() + (char)(65 + tempY);
+wildCardLetters += ((char)(65 + i)).ToString() + (char)(65 + tempY);
 }
 }
 badWord = "";
@@ -719,25 +719,25 @@ tempWord = "";
 wildCardSlot1 = tempString.IndexOf('?');
 wildCardSlot2 = tempString.IndexOf('#');
 checkedWord = "";
-// WCLetters holds pairs of letters: the first letter of a pair replaces '?' and the second
-// replaces '#'. Only the pairs that spell a dictionary word survive. WCLetters is not reset
+// wildCardLetters holds pairs of letters: the first letter of a pair replaces '?' and the second
+// replaces '#'. Only the pairs that spell a dictionary word survive. wildCardLetters is not reset
 // between words, so each word checked during one badSpelling pass narrows the pairs left by the
 // words checked before it.
-for(pWord = 0; pWord < (WCLetters.Length - 1);){
-char i = WCLetters[pWord++];
-char j = WCLetters[pWord++];
+for(pWord = 0; pWord < (wildCardLetters.Length - 1);){
+char letter1 = wildCardLetters[pWord++];
+char letter2 = wildCardLetters[pWord++];
 if (wildCardSlot1 >= 0){
-tempString = tempString.Substring(0,wildCardSlot1) + i + tempString.Substring(wildCardSlot1 + 1);
+tempString = tempString.Substring(0,wildCardSlot1) + letter1 + tempString.Substring(wildCardSlot1 + 1);
 }
 if (wildCardSlot2 >= 0){
-tempString = tempString.Substring(0,wildCardSlot2) + j + tempString.Substring(wildCardSlot2 + 1);
+tempString = tempString.Substring(0,wildCardSlot2) + letter2 + tempString.Substring(wildCardSlot2 + 1);
 }
 // When a word has only one wildcard, changing the other letter of the pair leaves the substituted
 // string the same. The previous dictionary result is then reused instead of looking the word up
 // again.
 if (tempString == checkedWord){
 if (spelledOk){
-tempWord += i.ToString() + j.ToString();
+tempWord += letter1.ToString() + letter2.ToString();
 }
 }else{
 checkedWord = tempString;
@@ -745,11 +745,11 @@ matchLength = 0;
 myString searchWord = new myString (checkedWord.ToLower());
 bool searchForPrefix;
 spelledOk = dictionary.check(searchWord,out searchForPrefix, ref matchLength);
-if(spelledOk){tempWord += i.ToString() + j.ToString();}
+if(spelledOk){tempWord += letter1.ToString() + letter2.ToString();}
 }
 }
-WCLetters = tempWord;
-return (WCLetters.Length > 0);
+wildCardLetters = tempWord;
+return (wildCardLetters.Length > 0);
 }
 
 private static void clearGameBoard(){
@@ -1181,15 +1181,15 @@ common.gameMainWindow.score.Text = "Game Score = " + score;
 for (i = 0; i < boardSize; i++){
 for (j = 0; j <= (diceRow -2); j++){
 if (gameBoard[i,j] == '?'){
-// After spelling succeeds, the first surviving pair gives the letters shown for '?' (WCLetters[0])
-// and '#' (WCLetters[1]).
-displayLetter(gameGraphics,i,j,WCLetters[0],true);
+// After spelling succeeds, the first surviving pair gives the letters shown for '?'
+// (wildCardLetters[0]) and '#' (wildCardLetters[1]).
+displayLetter(gameGraphics,i,j,wildCardLetters[0],true);
 }else if (gameBoard[i,j] == '#'){
-displayLetter(gameGraphics,i,j, WCLetters[1],true);
+displayLetter(gameGraphics,i,j, wildCardLetters[1],true);
 }
 }
 }
-savePlayerResults(boardSize, diceRow, gameBoard,score,boardScore,boardPenalty,letters,WCLetters);
+savePlayerResults(boardSize, diceRow, gameBoard,score,boardScore,boardPenalty,letters,wildCardLetters);
 if (!common.gameRunning || (options.gameType == options.gameTypes.gameOver)){
 common.gameMainWindow.timeLeft.Text = "Game Over";
 common.gameRunning = false;
@@ -1565,7 +1565,7 @@ gameBoardCheck[x,y] = false;
 /// <summary>
 /// The board is copied, so later edits to gameBoard do not change stored results.
 /// </summary>
-public static void savePlayerResults(int boardSize, int diceRow, char[,] gameBoard, int score, int boardScore, int boardPenalty, string letters, string WCLetters){
+public static void savePlayerResults(int boardSize, int diceRow, char[,] gameBoard, int score, int boardScore, int boardPenalty, string letters, string wildCardLetters){
 int x;
 int y;
 int b = player[currentPlayer].numBoards;
@@ -1581,7 +1581,7 @@ player[currentPlayer].boards[b].gameBoard[x,y] = gameBoard[x,y];
 }
 }
 player[currentPlayer].boards[b].letters = letters;
-player[currentPlayer].boards[b].WCLetters = WCLetters;
+player[currentPlayer].boards[b].wildCardLetters = wildCardLetters;
 player[currentPlayer].numBoards = player[currentPlayer].numBoards + 1;
 player[currentPlayer].score = score;
 }
@@ -1811,17 +1811,17 @@ y -= 1;
 private static void sortString(ref string stringToSort){
 int i;
 int j;
-char C;
+char swap;
 
 char[] chars = stringToSort.ToCharArray();
 for (i = 0; i < chars.Length-1; i++){
 if (chars[i] > chars[i + 1]){
-C = chars[i];chars[i] = chars[i + 1];chars[i + 1] = C;
+swap = chars[i];chars[i] = chars[i + 1];chars[i + 1] = swap;
 for (j = i; j > 0; j--){
 if (chars[j] >= chars[j - 1]){
 break;
 }
-C = chars[j];chars[j] = chars[j - 1];chars[j - 1] = C;
+swap = chars[j];chars[j] = chars[j - 1];chars[j - 1] = swap;
 }
 }
 }

@@ -120,7 +120,7 @@ namespace DalbeTro
         /// </summary>
         static void displayBoard()
         {
-            drawGameBoard(game.player[currentPlayer].boards[currentBoard].boardSize, game.player[currentPlayer].boards[currentBoard].diceRow, game.player[currentPlayer].boards[currentBoard].gameBoard, game.player[currentPlayer].boards[currentBoard].WCLetters);
+            drawGameBoard(game.player[currentPlayer].boards[currentBoard].boardSize, game.player[currentPlayer].boards[currentBoard].diceRow, game.player[currentPlayer].boards[currentBoard].gameBoard, game.player[currentPlayer].boards[currentBoard].wildCardLetters);
             // The shown score never drops below zero, so a score of 12 with a penalty of 20 reads
             // "Score = 0 (12-20)".
             myResultsForm.boardScore.Text = "Board " + (currentBoard + 1) + " Score = " + Math.Max(0, game.player[currentPlayer].boards[currentBoard].boardScore - game.player[currentPlayer].boards[currentBoard].boardPenalty) + " (" + game.player[currentPlayer].boards[currentBoard].boardScore + "-" + game.player[currentPlayer].boards[currentBoard].boardPenalty + ")";
@@ -203,8 +203,8 @@ namespace DalbeTro
         /// <param name="boardSize">Number of dice in board</param>
         /// <param name="diceRow">Row where unused dice start</param>
         /// <param name="gameBoard">Characters for game board</param>
-        /// <param name="WCLetters">Wildcard Letters</param>
-        static void drawGameBoard(int boardSize, int diceRow, char[,] gameBoard, string WCLetters)
+        /// <param name="wildCardLetters">Wildcard Letters</param>
+        static void drawGameBoard(int boardSize, int diceRow, char[,] gameBoard, string wildCardLetters)
         {
             setLetters(boardSize);
             for (int xLoc = 0; xLoc < boardSize; xLoc++)
@@ -218,12 +218,12 @@ namespace DalbeTro
                         if (gameBoard[xLoc, yLoc] == '?' && yLoc < diceRow - 1)
                         {
                             letters[xLoc, yLoc].BackColor = game.colorAccent;
-                            letters[xLoc, yLoc].Text = WCLetters[0].ToString();
+                            letters[xLoc, yLoc].Text = wildCardLetters[0].ToString();
                         }
                         else if (gameBoard[xLoc, yLoc] == '#' && yLoc < diceRow - 1)
                         {
                             letters[xLoc, yLoc].BackColor = game.colorAccent;
-                            letters[xLoc, yLoc].Text = WCLetters[1].ToString();
+                            letters[xLoc, yLoc].Text = wildCardLetters[1].ToString();
                         }
                         else
                         {
@@ -264,13 +264,13 @@ namespace DalbeTro
             {
                 // Wild card position starting in top left.
                 letterScore = 0;
-                tempChar = game.player[currentPlayer].boards[currentBoard].WCLetters[0];
+                tempChar = game.player[currentPlayer].boards[currentBoard].wildCardLetters[0];
             }
             else if (tempChar == '#')
             {
                 // Wild card position starting in bottom right.
                 letterScore = 0;
-                tempChar = game.player[currentPlayer].boards[currentBoard].WCLetters[1];
+                tempChar = game.player[currentPlayer].boards[currentBoard].wildCardLetters[1];
             }
             else
             {
