@@ -572,7 +572,7 @@ namespace DalbeTro
             bool found;
             // The third roll (index 2 of 0..2) is the last one, so every unused category is
             // offered, even at 0, and the player must still score something this round.
-            bool validRoll = currentRoll == 2;
+            bool validRoll = currentRoll == numberOfRolls - 1;
             string actualWord;
             int i, r, c, col;
             int score;
@@ -1301,10 +1301,10 @@ namespace DalbeTro
 
         private static void initializeLettersDisplay() {
             // The dies need to be square for the graphics to work
-            letterSize = System.Math.Min((common.gameMainWindow.letters.Width / 7), (common.gameMainWindow.letters.Height / 3));
+            letterSize = System.Math.Min((common.gameMainWindow.letters.Width / numberOfLetters), (common.gameMainWindow.letters.Height / numberOfLetterRows));
             letterSizeHalf = letterSize / 2;
-            common.gameMainWindow.letters.Width = (7 * letterSize);
-            common.gameMainWindow.letters.Height = (3 * letterSize);
+            common.gameMainWindow.letters.Width = (numberOfLetters * letterSize);
+            common.gameMainWindow.letters.Height = (numberOfLetterRows * letterSize);
             // The resized box is centered horizontally in the window.
             common.gameMainWindow.letters.Left = ((common.gameMainWindow.Width - common.gameMainWindow.letters.Width)) / 2;
             colorNormal = colors.dieBack;
@@ -1530,12 +1530,12 @@ namespace DalbeTro
 
         private static int lettersPositionCol(int pixel) {
             // Clamps to the last column so a pixel on the far right edge still maps to a die.
-            return System.Math.Min((7 - 1), pixel / letterSize);
+            return System.Math.Min((numberOfLetters - 1), pixel / letterSize);
         }
 
         private static int lettersPositionRow(int pixel) {
             // Clamps to the last of the three rows for the same reason.
-            return System.Math.Min((3 - 1), pixel / letterSize);
+            return System.Math.Min((numberOfLetterRows - 1), pixel / letterSize);
         }
 
         public static void pauseGame() {

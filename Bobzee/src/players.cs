@@ -18,7 +18,7 @@ namespace DalbeTro
 
       // Each reset allocates a new 3-row by 7-column grid, so a reference held to the old grid
       // keeps the old letters.
-      letters = new letterStruct[3, 7];
+      letters = new letterStruct[game.numberOfLetterRows, game.numberOfLetters];
 
       game.clearLetters(letters);
 
